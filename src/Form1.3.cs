@@ -3,23 +3,19 @@ using System.Diagnostics;
 using System.Media;
 using System.Net;
 using System.Net.Mime;
-using System.Runtime.Intrinsics.Arm;
 using NAudio.Wave;
 using System;
 using NAudio.Mixer;
 using NAudio.CoreAudioApi;
 using System.Numerics;
 using System.Text.RegularExpressions;
-using WinFormsApp1.Properties;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Security.Principal;
-using WinFormsApp1.table;
 using WinFormsApp1.codes;
 using System.Drawing;
 using static NAudio.Dsp.BiQuadFilter;
-using System.Text.Json;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -138,7 +134,7 @@ namespace WinFormsApp1
                 int fileIndex5 = int.Parse(keytextindexs[1]);
                 this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                 {
-                    Task.Run(() => { pianoblink(key, (int)playtimefloat2, folderIndex5, fileIndex5); });
+                    Task.Run(() => { pianoblink(key, (int)playtimefloat2, folderIndex5, fileIndex5, -1); });
                 });
             }
             else

@@ -21,7 +21,7 @@ namespace WinFormsApp1
             // Invoke waits for the delegate to be queued, not for its awaits to finish.
             // baseplaytime is set before the loop only because the parse runs synchronously before
             // the first await inside.
-            this.Invoke(async delegate
+            this.Invoke((MethodInvoker)async delegate
             {
                 PlayBtn.Enabled = false;
                 await buttonEnable(false);
@@ -46,7 +46,7 @@ namespace WinFormsApp1
                     // The header is read on the UI thread. The Invoke call blocks until the
                     // synchronous part of the delegate has run, so header is filled before
                     // Setinstrument is called.
-                    this.Invoke(async delegate
+                    this.Invoke((MethodInvoker)async delegate
                     {
                         header = dataNotesGrid1.Columns[cols].HeaderText.ToString();
                         errortxt.AppendText("header : " + header + " \r\n");
@@ -138,7 +138,7 @@ namespace WinFormsApp1
                     // The semaphore is only released on the normal path. An exception inside the
                     // column loop leaves it taken.
                     preparesemaphore.Release();
-                    this.Invoke(async delegate
+                    this.Invoke((MethodInvoker)async delegate
                     {
                         errortxt.AppendText($"setbuffer ====== {setbuffer.Count} \r\n");
                     });
@@ -149,7 +149,7 @@ namespace WinFormsApp1
             {
                 // This runs on both success and failure, so the UI is never left with buttons
                 // disabled after tagging.
-                this.Invoke(async delegate
+                this.Invoke((MethodInvoker)async delegate
                 {
                     await buttonEnable(true);
                     PlayBtn.Enabled = true;
@@ -173,7 +173,7 @@ namespace WinFormsApp1
             if (this.InvokeRequired
                 )
             {
-                this.Invoke(async delegate
+                this.Invoke((MethodInvoker)async delegate
                 {
                     tempbox.Text = temp;
 
@@ -248,7 +248,7 @@ namespace WinFormsApp1
 
                 if (temp != null)
                 {
-                    this.Invoke(async delegate
+                    this.Invoke((MethodInvoker)async delegate
                     {
                         temp.Enabled = ttt;
                     });

@@ -10,7 +10,6 @@ using Timer = System.Windows.Forms.Timer;
 using WinFormsApp1.notation;
 using System.Diagnostics;
 using WinFormsApp1.codes;
-using System.Formats.Asn1;
 using System.Drawing.Drawing2D;
 using static WinFormsApp1.notation.NoteParser;
 
@@ -55,7 +54,7 @@ namespace WinFormsApp1
             if (buffernoteindex == -1) { split = "0,0"; }
             else if (dataSetGrid2.Rows[buffernoteindex].Cells[2].Value == null || dataSetGrid2.Rows[buffernoteindex].Cells[2].Value.ToString().Trim() == "") { split = "0,0"; }
             else { split = dataSetGrid2.Rows[buffernoteindex].Cells[2].Value.ToString(); }
-            string[] splitarrtemp = split.Split(",");
+            string[] splitarrtemp = split.Split(',');
             var folderIndex = int.Parse(splitarrtemp[0]);
             var fileIndex = int.Parse(splitarrtemp[1]);
 

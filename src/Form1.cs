@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using WinFormsApp1.codes;
 using NAudio;
 using static System.Net.WebRequestMethods;
-using System.ServiceProcess;
 using System.ComponentModel.Design;
 using NAudio.CoreAudioApi;
 
@@ -37,6 +36,9 @@ namespace WinFormsApp1
         List<System.Windows.Forms.Label> sequencelabels = new List<Label>();
         System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
         private bool interupt=true;
+        // One holder at a time: the scale grid and setbuffer, and one sample playing.
+        private SemaphoreSlim preparesemaphore = new SemaphoreSlim(1, 1);
+        private SemaphoreSlim playsemaphore = new SemaphoreSlim(1, 1);
         bool pianowavready = false;
         int folderIndex = 0; // 폴더 순서를 저장하는 변수
         private bool playbool;

@@ -375,7 +375,6 @@ namespace WinFormsApp1
             notestxt.Location = new Point(503, 70);
             notestxt.Multiline = true;
             notestxt.Name = "notestxt";
-            notestxt.PlaceholderText = "Notes Text (ex: c3,c4x1,d4...)";
             notestxt.ScrollBars = ScrollBars.Vertical;
             notestxt.Size = new Size(704, 66);
             notestxt.TabIndex = 56;
@@ -892,7 +891,6 @@ namespace WinFormsApp1
             settingtxt.Location = new Point(1213, 70);
             settingtxt.Multiline = true;
             settingtxt.Name = "settingtxt";
-            settingtxt.PlaceholderText = "setting ( ex: c4=c4=1,2_  \\n promisechar=scale=sourceindex_)";
             settingtxt.ScrollBars = ScrollBars.Vertical;
             settingtxt.Size = new Size(207, 95);
             settingtxt.TabIndex = 17;
@@ -1249,7 +1247,6 @@ namespace WinFormsApp1
             // 
             notecntofpagetxt.Location = new Point(803, 65);
             notecntofpagetxt.Name = "notecntofpagetxt";
-            notecntofpagetxt.PlaceholderText = "note cnt of page";
             notecntofpagetxt.Size = new Size(100, 23);
             notecntofpagetxt.TabIndex = 22;
             // 
@@ -1557,7 +1554,6 @@ namespace WinFormsApp1
             // 
             setshrotcutkeytxt.Location = new Point(341, 19);
             setshrotcutkeytxt.Name = "setshrotcutkeytxt";
-            setshrotcutkeytxt.PlaceholderText = "press keyboard key";
             setshrotcutkeytxt.Size = new Size(410, 23);
             setshrotcutkeytxt.TabIndex = 7;
             setshrotcutkeytxt.KeyDown += setshrotcutkeytxt_KeyDown;
@@ -1697,6 +1693,7 @@ namespace WinFormsApp1
             // 
             // Form1
             // 
+            Font = new Font("Segoe UI", 9F);
             AutoScaleDimensions = new SizeF(7F, 15F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1458, 950);

@@ -894,7 +894,7 @@ namespace WinFormsApp1
                                     // Each entry from convertindexing must read
                                     // "folder,index,playtime". Otherwise parsing throws and the
                                     // note is logged and skipped.
-                                    string[] notesstr = arritem.Split(",");
+                                    string[] notesstr = arritem.Split(',');
                                     nowfoldernum = int.Parse(notesstr[0]);
                                     nowscalenum = int.Parse(notesstr[1]);
                                     noteintervalnum = float.Parse(notesstr[2]);
@@ -988,6 +988,17 @@ namespace WinFormsApp1
                 return audioFilePlayer;
             }
             return audioFilePlayer;
+        }
+    }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new Form1());
         }
     }
 }

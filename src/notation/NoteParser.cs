@@ -1,0 +1,6 @@
+namespace WinFormsApp1.notation
+{
+    public static class NoteParser
+    {
+    }
+}

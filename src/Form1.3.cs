@@ -833,7 +833,7 @@ namespace WinFormsApp1
                 {
                     if (Path.GetFullPath(wavFiles[loopsearch][1]).ToString().ToLower().Contains(header.ToLower()))
                     {
-                        string[] pathfactor = Path.GetFullPath(wavFiles[loopsearch][1]).ToString().ToLower().Split('\\');
+                        string[] pathfactor = Path.GetFullPath(wavFiles[loopsearch][1]).ToString().ToLower().Split('\\', '/');
                         await preparesemaphore.WaitAsync();
                         this.Invoke(async () =>
                         {

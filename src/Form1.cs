@@ -396,6 +396,8 @@ namespace WinFormsApp1
             {
                 wavFiles2 =Directory.GetFiles(folderPath, "*.mp3");
             }
+            // Listed in name order, as Windows lists them, so file numbers stay the same everywhere.
+            Array.Sort(wavFiles2, StringComparer.OrdinalIgnoreCase);
             int fileIndex = 0;
             foreach (string wavFile in wavFiles2)
             {
@@ -426,6 +428,7 @@ namespace WinFormsApp1
 
             }
             string[] subFolders = Directory.GetDirectories(folderPath);
+            Array.Sort(subFolders, StringComparer.OrdinalIgnoreCase);
             foreach (string subFolder in subFolders)
             {
                 // A list is added and folderIndex advanced before recursing. This keeps each
@@ -486,7 +489,7 @@ namespace WinFormsApp1
                         }
 
                         // The instrument name is the last segment of the parent folder path.
-                        string[] tmp2 = tmp.Split('\\');
+                        string[] tmp2 = tmp.Split('\\', '/');
                         InstrumentTxt.Text = $"{folderIndex2},{tmp2[tmp2.Length - 1]}";
                         float playtime = float.Parse(playtimetxt.Text);
                         // Playback is started off the UI thread so the tree stays responsive.

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Diagnostics;
+using System.Configuration;
 using System.Media;
 using System.Net;
 using System.Net.Mime;
@@ -617,7 +618,7 @@ namespace WinFormsApp1
             string result = "";
             try
             {
-                URLpromaker = "http://www.updates.example/upgrader.php?program=" + progname;
+                URLpromaker = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value + "upgrader.php?program=" + progname;
                 result = wc.DownloadString(URLpromaker);
                 byte[] base64EncodedBytes = Convert.FromBase64String(result);
                 string labelscoretxt = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
@@ -626,8 +627,7 @@ namespace WinFormsApp1
                 // 버전 정보 파싱
                 DateTime serverDate = DateTime.ParseExact(labelscoretxt, "yyyyMMdd", null);
                 // 현재 실행 중인 파일의 경로
-                Process currentProcess = Process.GetCurrentProcess();
-                currentFilePath = currentProcess.MainModule.FileName;
+                currentFilePath = upgrader.currentFilePath;
                 if (soundset)
                 {
                     currentFilePath = progname + ".exe";
@@ -653,7 +653,7 @@ namespace WinFormsApp1
                             try
                             {
                                 // 업그레이드된 파일 다운로드 및 덮어쓰기
-                                URLpromaker = "http://www.updates.example/upgrader.php?program=" + progname + "&upgrade=upgradenow";
+                                URLpromaker = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value + "upgrader.php?program=" + progname + "&upgrade=upgradenow";
                                 result = wc.DownloadString(URLpromaker);
                                 byte[] upraderoutine = Convert.FromBase64String(result);
                                 string extention = Path.GetExtension(currentFilePath);
@@ -719,7 +719,7 @@ namespace WinFormsApp1
         {
             try
             {
-                upgrader.Versioncheck("coreaapp", "promaker", "", "data/instruments");
+                upgraderoutine("promaker", false);
                 SoundDownBtn.BackColor = System.Drawing.Color.Transparent;
                 folderbtn.BackColor = System.Drawing.Color.Red;
             }
@@ -734,7 +734,7 @@ namespace WinFormsApp1
         {
             try
             {
-                upgrader.Versioncheck("coreaapp", "soundset", "", "data/instruments/soundsample");
+                upgraderoutine("soundset", true);
             }
             catch (Exception)
             {

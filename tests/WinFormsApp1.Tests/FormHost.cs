@@ -20,7 +20,11 @@ namespace WinFormsApp1.Tests
             Form1 form = null;
             thread = new Thread(() =>
             {
+                // Mono's own context posts every await's continuation to the first UI thread of the
+                // process, gone after the first host: each window gets a context of its own.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
                 form = new Form1();
+                SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                 form.Shown += (s, e) => ready.Set();
                 Application.Run(form);
             });
@@ -63,6 +67,17 @@ namespace WinFormsApp1.Tests
         {
             Ui(() => Form.Close());
             thread.Join(10000);
+        }
+
+        sealed class FormContext : SynchronizationContext
+        {
+            readonly Control control;
+            public FormContext(Control control) { this.control = control; }
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try { control.BeginInvoke(d, state); } catch (InvalidOperationException) { } // window closed
+            }
+            public override void Send(SendOrPostCallback d, object state) => control.Invoke(d, state);
         }
     }
 }

@@ -46,10 +46,10 @@ namespace WinFormsApp1
             }
 
         
-            // Column 2 of the row for this note, keyed by lower-case name plus sharp plus octave,
+            // Column 2 of the row for this note, keyed by name plus sharp plus octave in any case,
             // holds a "folder,file" sample pair. If the note is unknown or the cell is blank, it
             // falls back to "0,0" so the parse below always gets two fields.
-            int buffernoteindex = setbuffer.IndexOf((noteposition + tempsharp + octabe).ToLower());
+            int buffernoteindex = setbuffer.FindIndex(s => s.ToLower() == (noteposition + tempsharp + octabe).ToLower());
             string split;
             if (buffernoteindex == -1) { split = "0,0"; }
             else if (dataSetGrid2.Rows[buffernoteindex].Cells[2].Value == null || dataSetGrid2.Rows[buffernoteindex].Cells[2].Value.ToString().Trim() == "") { split = "0,0"; }

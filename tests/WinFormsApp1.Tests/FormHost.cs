@@ -20,6 +20,12 @@ namespace WinFormsApp1.Tests
             Form1 form = null;
             thread = new Thread(() =>
             {
+                // Mono posts every await's continuation through one control made on the first UI
+                // thread, which is gone by the next test: make it again on this one.
+                var post = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+                var control = new Control();
+                control.CreateControl();
+                post?.SetValue(null, control);
                 form = new Form1();
                 form.Shown += (s, e) => ready.Set();
                 Application.Run(form);

@@ -25,7 +25,7 @@ os.makedirs(os.path.join(out, "piano"), exist_ok=True)
 os.makedirs(os.path.join(out, "rhythm"), exist_ok=True)
 for octave in range(1, 8):
     for i, name in enumerate(NAMES):
-        path = os.path.join(out, "piano", f"{name}{octave}.wav")
+        path = os.path.join(out, "piano", f"{name.lower()}{octave}.wav")
         if not os.path.exists(path):
             # MIDI note number: C4 is 60, A4 (440 Hz) is 69.
             write(path, 440 * 2 ** ((12 * (octave + 1) + i - 69) / 12), 1.0, 2.0)

@@ -15,7 +15,7 @@ namespace WinFormsApp1.Tests
                 Assert.Equal(84, host.Ui(() => tree.Nodes[0].Nodes[0].Nodes.Count));
                 Assert.Equal("1,piano", host.Text("InstrumentTxt"));
                 var grid = host.Get<DataGridView>("dataSetGrid2");
-                Assert.Contains("C4=C4=1,", host.Text("settingtxt"));
+                Assert.Contains("c4=c4=1,", host.Text("settingtxt"));
                 Assert.Equal(84, host.Ui(() => grid.Rows.Cast<DataGridViewRow>().Count(r => r.Cells[0].Value != null)));
             }
         }

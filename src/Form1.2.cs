@@ -76,8 +76,8 @@ namespace WinFormsApp1
                     await Task.Run(() => PlayPreparedAudioAsync(waveOut, playTime, MS, 0));
 
                 }
-                // This runs off the UI thread once the await has resumed.
-                dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.White;
+                // The await may resume off the UI thread, so the row is reset through Invoke.
+                Invoke((MethodInvoker)(() => dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.White));
 
 
             }
@@ -244,8 +244,9 @@ namespace WinFormsApp1
             }
             catch (Exception ex)
             {
-                // This can run on a worker thread. It touches errortxt directly, with no Invoke.
-                errortxt.AppendText(ex.ToString());
+                // This can run on a worker thread, so errortxt is appended through Invoke. A rest's
+                // uninitialised player lands here ("Must call Init first").
+                this.Invoke((MethodInvoker)(() => { errortxt.AppendText(ex.ToString()); }));
             }
 
 
@@ -371,7 +372,7 @@ namespace WinFormsApp1
                     if (row + 2 > dataNotesGrid1.Rows.Count - 1)
                     {
                         dataNotesGrid1.Rows.Add(new object[] { inputinterval.ToString(), "" });
-                        dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].HeaderCell.Value = dataNotesGrid1.Rows.Count;
+                        dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].HeaderCell.Value = dataNotesGrid1.Rows.Count.ToString();
                     }
 
                     dataNotesGrid1.Rows[row].Cells[col].Value = keyinput;
@@ -379,18 +380,18 @@ namespace WinFormsApp1
                     // can differ after the lookup above.
                     dataNotesGrid1.Rows[row].Cells[col].Tag = wavindex;
                     dataNotesGrid1.ClearSelection();
-                    dataNotesGrid1.Rows[row + 1].Cells[col].Selected = true;
+                    dataNotesGrid1.CurrentCell = dataNotesGrid1.Rows[row + 1].Cells[col];
                 }
                 else
                 {
 
                     dataNotesGrid1.Rows.Add(new object[] { inputinterval.ToString(), keyinput });
-                    dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].HeaderCell.Value = dataNotesGrid1.Rows.Count;
+                    dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].HeaderCell.Value = dataNotesGrid1.Rows.Count.ToString();
                     // With nothing selected the note is appended as a new row. Its Tag is set on
                     // the row before the newest one, and the selection moves to the newest row.
                     dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 2)].Cells[1].Tag = wavindex;
                     dataNotesGrid1.ClearSelection();
-                    dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].Cells[1].Selected = true;
+                    dataNotesGrid1.CurrentCell = dataNotesGrid1.Rows[(dataNotesGrid1.Rows.Count - 1)].Cells[1];
                 }
             }));
         }

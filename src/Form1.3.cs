@@ -771,7 +771,7 @@ namespace WinFormsApp1
                 GetAsyncKeyState(Keys.IMEConvert);
             }
             errortxt.AppendText("getimemode : " + ImeContext.GetImeMode(this.Handle).ToString() + "\r\n");
-            Form.ActiveForm.Focus();
+            this.Focus();
         }
         private async void button2_Click(object sender, EventArgs e)
         {

@@ -148,17 +148,15 @@ namespace WinFormsApp1
             finally
             {
                 // This runs on both success and failure, so the UI is never left with buttons
-                // disabled after tagging.
+                // disabled after tagging. The folder reload sets the tree's selection, so it runs
+                // on the UI thread too.
                 this.Invoke((MethodInvoker)async delegate
                 {
                     await buttonEnable(true);
                     PlayBtn.Enabled = true;
                     PrepareBtn.Enabled = true;
-                    
+                    Folderload("load");
                 });
-
-               Folderload("load");
-
             }
 
         }

@@ -20,6 +20,10 @@ namespace WinFormsApp1.Tests
             Form1 form = null;
             thread = new Thread(() =>
             {
+                // Mono posts every await of every window through one control made on the process's
+                // first UI thread; each window here has a thread of its own, so it is made anew here.
+                var post = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+                if (post != null) { var c = new Control(); c.CreateControl(); post.SetValue(null, c); }
                 form = new Form1();
                 form.Shown += (s, e) => ready.Set();
                 Application.Run(form);

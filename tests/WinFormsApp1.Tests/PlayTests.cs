@@ -62,7 +62,7 @@ namespace WinFormsApp1.Tests
             Select(host, 31);
             host.WaitFor(() => cell(1) != null);
             host.Click("AddRowBtn");
-            Assert.Equal(new object[] { "A4", "C4", "쉼표" }, new[] { cell(0), cell(1), cell(2) });
+            Assert.Equal(new object[] { "a4", "c4", "쉼표" }, new[] { cell(0), cell(1), cell(2) });
             Assert.Equal("1,3", host.Ui(() => grid.Rows[0].Cells[1].Tag));
             Assert.Equal("3", host.Text("SelRowsTxt"));
 

@@ -341,9 +341,12 @@ namespace WinFormsApp1
             undoing = true;
             List<string> notevaluefromclipboard = GetNoteValuesFromClipBoard(tmpClipboardtxt, 0);
             int clipnotecounts = 0;
-            for (int i = dataNotesGrid1.SelectedCells.Count - 1; i >= 0; i--)
+            // Taken in grid order, last cell first, as Windows lists a selection made top down
+            // (Mono lists it row by row).
+            var selectedcells = dataNotesGrid1.SelectedCells.Cast<DataGridViewCell>().OrderByDescending(c => c.RowIndex).ThenByDescending(c => c.ColumnIndex).ToList();
+            for (int i = selectedcells.Count - 1; i >= 0; i--)
             {
-                dataNotesGrid1.SelectedCells[i].Value = notevaluefromclipboard[clipnotecounts];
+                selectedcells[i].Value = notevaluefromclipboard[clipnotecounts];
                 clipnotecounts++;
                 if (clipnotecounts > notevaluefromclipboard.Count - 1)
                 {
@@ -771,7 +774,7 @@ namespace WinFormsApp1
                 GetAsyncKeyState(Keys.IMEConvert);
             }
             errortxt.AppendText("getimemode : " + ImeContext.GetImeMode(this.Handle).ToString() + "\r\n");
-            Form.ActiveForm.Focus();
+            this.Focus();
         }
         private async void button2_Click(object sender, EventArgs e)
         {

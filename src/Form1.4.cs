@@ -568,6 +568,8 @@ namespace WinFormsApp1
                 dataNotesGrid1.Rows[rows].DefaultCellStyle.BackColor = rowcolor;
                 rows++;
             }
+            // Mono does not repaint rows whose style changed.
+            dataNotesGrid1.Refresh();
         }
 
         /// <summary>

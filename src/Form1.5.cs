@@ -345,9 +345,11 @@ namespace WinFormsApp1
         // Key Matching Grid control events
         private void dataGridshrotcutView_CurrentCellChanged(object sender, EventArgs e)
         {
-            if (dataGridshrotcutView.SelectedCells.Count > 0)
+            // The current cell, not the selection: Mono raises this event before it moves the
+            // selection to the new cell.
+            if (dataGridshrotcutView.CurrentCell != null)
             {
-                var selectedCell = dataGridshrotcutView.SelectedCells[0];
+                var selectedCell = dataGridshrotcutView.CurrentCell;
                 int rowIndex = selectedCell.RowIndex;
                 int columnIndex = selectedCell.ColumnIndex;
 

@@ -20,6 +20,11 @@ namespace WinFormsApp1.Tests
             Form1 form = null;
             thread = new Thread(() =>
             {
+                // Mono posts every await's continuation through one static control, made on the
+                // first window's thread; each window's thread needs its own.
+                var post = new Control();
+                post.CreateControl();
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, post);
                 form = new Form1();
                 form.Shown += (s, e) => ready.Set();
                 Application.Run(form);

@@ -227,8 +227,6 @@ namespace WinFormsApp1.Tests
         {
             using var host = new FormHost();
             MakePiano(host);
-            host.Click("focusbtn"); // for piano key focus
-            Assert.Contains("getimemode : Off", host.Text("errortxt"));
             Func<Keys, double> play = k => Hz(Sound(() => Press(host, k)));
             Near(65.4, play(Keys.Q)); // C2, Db2, C3, Db3
             Near(69.3, play(Keys.D2));

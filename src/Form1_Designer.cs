@@ -4,9 +4,7 @@ namespace WinFormsApp1
     {
 
         /// <summary>
-        /// KeyPreview lets Form1_KeyDown see key presses before the focused control. The notes grid
-        /// is also ReadOnly because Mono's grid starts editing on letter keys (Ctrl+C/V/Z too)
-        /// whatever its EditMode; its cells are only ever written by code.
+        /// KeyPreview lets Form1_KeyDown see key presses before the focused control.
         /// </summary>
         private void InitializeComponent()
         {
@@ -906,7 +904,6 @@ namespace WinFormsApp1
             dataNotesGrid1.EditMode = DataGridViewEditMode.EditProgrammatically;
             dataNotesGrid1.Location = new Point(503, 224);
             dataNotesGrid1.Name = "dataNotesGrid1";
-            dataNotesGrid1.ReadOnly = true;
             dataNotesGrid1.SelectionMode = DataGridViewSelectionMode.CellSelect;
             dataNotesGrid1.Size = new Size(704, 343);
             dataNotesGrid1.TabIndex = 16;

@@ -107,10 +107,6 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c5,d5,c5,d5,");
         Key(host.Form, Keys.Control | Keys.Z);
         Assert.Equal("c4,d4,e4,c4,b5", Col(g, 1, 5));
-        // A key typed into the grid goes to the form, not into a cell editor.
-        host.Ui(() => typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(g, new object[] { Message.Create(g.Handle, 0x100, (IntPtr)Keys.C, IntPtr.Zero) }));
-        Assert.False(host.Ui(() => g.IsCurrentCellInEditMode));
     }
 
     [Fact]

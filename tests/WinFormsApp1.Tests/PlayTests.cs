@@ -208,14 +208,17 @@ namespace WinFormsApp1.Tests
             Assert.Empty(Sound(() => Call(host, key, "OnMouseEnter", EventArgs.Empty)));
             Assert.NotEmpty(Sound(() => host.Ui(() => key.PerformClick())));
 
-            // Flying Box, started off the UI thread as the sheet tab's Pianopressprocess does:
-            // the box falls onto the key, and only then the key sounds.
+            // Flying Box, from the sheet tab's "play notes only": the box falls onto the key, and
+            // only then the key sounds.
             host.Ui(() => host.Get<CheckBox>("FlyingcheckBox").Checked = true);
-            var fly = typeof(Form1).GetMethod("CreateObjectsAsync", BindingFlags.NonPublic | BindingFlags.Instance);
+            host.Ui(() => host.Get<TextBox>("notestxt").Text = "c4");
+            host.Click("NotesToExcelBtn");
+            host.Ui(() => host.Get<TabControl>("tabControl1").SelectedIndex = 1);
+            host.Click("bringbtn");
             long before = Len();
             Near(261.6, Hz(Sound(() =>
             {
-                Task.Run(() => fly.Invoke(host.Form, new object[] { key, 240, 1, 31, -1 }));
+                host.Click("playnotesonlybtn");
                 host.WaitFor(() => host.Form.Controls.Find("_blinkBox1", false).Length == 1);
                 Assert.Equal(before, Len());
                 host.WaitFor(() => host.Form.Controls.Find("_blinkBox1", false).Length == 0);

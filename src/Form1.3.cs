@@ -1,6 +1,5 @@
 using System.Data;
 using System.Diagnostics;
-using System.Configuration;
 using System.Media;
 using System.Net;
 using System.Net.Mime;
@@ -623,7 +622,7 @@ namespace WinFormsApp1
             string result = "";
             try
             {
-                URLpromaker = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value + "upgrader.php?program=" + progname;
+                URLpromaker = upgrader.updateserver + "upgrader.php?program=" + progname;
                 result = wc.DownloadString(URLpromaker);
                 byte[] base64EncodedBytes = Convert.FromBase64String(result);
                 string labelscoretxt = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
@@ -658,7 +657,7 @@ namespace WinFormsApp1
                             try
                             {
                                 // 업그레이드된 파일 다운로드 및 덮어쓰기
-                                URLpromaker = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value + "upgrader.php?program=" + progname + "&upgrade=upgradenow";
+                                URLpromaker = upgrader.updateserver + "upgrader.php?program=" + progname + "&upgrade=upgradenow";
                                 result = wc.DownloadString(URLpromaker);
                                 byte[] upraderoutine = Convert.FromBase64String(result);
                                 string extention = Path.GetExtension(currentFilePath);

@@ -8,6 +8,8 @@ namespace WinFormsApp1.codes
         private Form1 form;
         public string adlink = "";
         public string currentFilePath = "";
+        // The update server's address, from the UpdateServer setting, read afresh at each request.
+        public string updateserver => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value;
         public Upgraderoutine(Form1 form)
         {
             this.form = form;
@@ -21,7 +23,7 @@ namespace WinFormsApp1.codes
             {
                 using (WebClient wc = new WebClient())
                 {
-                    string server = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["UpdateServer"].Value;
+                    string server = updateserver;
                     adlink = wc.DownloadString(server + "adlink.txt");
                     form.adpictureBox2.Image = Image.FromStream(new MemoryStream(wc.DownloadData(server + "adimage.png")));
                 }

@@ -87,8 +87,8 @@ namespace WinFormsApp1
         /// <summary>
         /// Walks the prepared samples forward (direction 1) or backward (direction -1) and plays
         /// each through Playdirectionprocess. A stop request sets playbool, and the walk breaks
-        /// after the current item. Both loops leave out one end of playbackList: the last item
-        /// going forward and index 0 going backward.
+        /// after the current item. Going forward the walk leaves out the last item of
+        /// playbackList; going backward it takes every item.
         /// </summary>
         private async void playNotes(int direction)
         {
@@ -137,7 +137,7 @@ namespace WinFormsApp1
 
                     // Going backward, the walk starts from the bottom row index and counts down.
                     playlinecnt = dataNotesGrid1.Rows.Count - 1;
-                    for (int i = playbackList.Count - 1; i > 0; i--)
+                    for (int i = playbackList.Count - 1; i >= 0; i--)
                     {
                         var item = playbackList[i];
                         float waittime = await Playdirectionprocess(item, playlinecnt, totalline, direction);

@@ -439,8 +439,6 @@ namespace WinFormsApp1
         {
             if (dataNotesGridFocus)
             {
-                // Mono's grid starts editing on Ctrl+letter keys too: they stop here.
-                e.SuppressKeyPress = e.Control;
                 if (e.Control && e.KeyCode == Keys.V)
                 {
                     // Paste data from the clipboard into dataNotesGrid1

@@ -545,16 +545,14 @@ namespace WinFormsApp1
         {
 
             int rows = 0;
-            // slicenotes is parsed but not used below. Only a non-numeric entry has an effect,
-            // because int.Parse then throws.
             int slicenotes = int.Parse(slicevaluetxt.Text);
             Color rowcolor = Color.Transparent;
             Random ran = new Random();
             foreach (DataGridViewRow row in dataNotesGrid1.Rows)
             {
                 _ = (DataGridViewRow)row;
-                // A new colour is chosen every 4 rows, so each group of four shares one band.
-                if (rows % 4 == 0)
+                // A new colour is chosen every slicenotes rows, so each group shares one band.
+                if (rows % slicenotes == 0)
                 {
                     // Each channel falls in 148..255, which keeps the row backgrounds light enough
                     // for text to stay readable.

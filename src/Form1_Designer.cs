@@ -902,6 +902,7 @@ namespace WinFormsApp1
             dataNotesGrid1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             dataNotesGrid1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataNotesGrid1.EditMode = DataGridViewEditMode.EditProgrammatically;
+            dataNotesGrid1.ReadOnly = true;
             dataNotesGrid1.Location = new Point(503, 224);
             dataNotesGrid1.Name = "dataNotesGrid1";
             dataNotesGrid1.SelectionMode = DataGridViewSelectionMode.CellSelect;

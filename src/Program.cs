@@ -599,8 +599,13 @@ namespace WinFormsApp1
 
 
                             // The scale code is lowercased before matching, so file names must
-                            // contain it in lowercase. The first file that contains it wins.
-                            int findIdx = Array.FindIndex(fileNamesWithoutExtensions, l => l.Contains(notesTXT[1].ToLower()));
+                            // contain it in lowercase. The file named by the code wins, else the
+                            // first file that contains it.
+                            int findIdx = Array.IndexOf(fileNamesWithoutExtensions, notesTXT[1].ToLower());
+                            if (findIdx == -1)
+                            {
+                                findIdx = Array.FindIndex(fileNamesWithoutExtensions, l => l.Contains(notesTXT[1].ToLower()));
+                            }
                             if (findIdx != -1)
                             {
 
@@ -776,9 +781,14 @@ namespace WinFormsApp1
                                 nowscalenum = int.Parse(Val[1]);
                                 if (arritem.Contains('x'))
                                 {
-                                    // A cell such as "3,5x2" plays for 2 × baseplaytime. Without
-                                    // 'x' it plays for one baseplaytime.
+                                    // A cell such as "3,5x2" plays for 2 × baseplaytime.
                                     noteintervalnum = (int.Parse(arritem.Split('x')[1]) * baseplaytime);
+                                }
+                                else if (Val.Count() > 2)
+                                {
+                                    // "folder,index,duration" from before prepare carries its own
+                                    // duration.
+                                    noteintervalnum = int.Parse(Val[2]);
                                 }
                                 else
                                 {

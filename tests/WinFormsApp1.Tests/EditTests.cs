@@ -65,9 +65,10 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         Set("bpmintervaltxt", "500");
         host.Click("intervaladjustBtn");
         Assert.Equal("500,500,500,500,500", Col(g, 0, 5));
+        Set("slicevaluetxt", "2");
         host.Click("slicebtn");
         var c = host.Ui(() => g.Rows.Cast<DataGridViewRow>().Take(5).Select(r => r.DefaultCellStyle.BackColor).ToArray());
-        Assert.True(c.Take(4).All(x => x == c[0]) && c[4] != c[0] && c[0].A == 255);
+        Assert.True(c[1] == c[0] && c[2] != c[0] && c[3] == c[2] && c[4] != c[2] && c[0].A == 255);
         host.Click("ExcelClearBtn");
         Assert.Equal(0, host.Ui(() => g.ColumnCount));
     }
@@ -214,11 +215,15 @@ public class EditSettingTests : EditBase, IClassFixture<FormHost>
         Set("settingtxt", "a=b=1,2_c=d=3,4_bad=x_");
         host.Click("SettoExcelBtn");
         host.WaitFor(() => Rows(set) == "|a|b |c|d");
-        // Convert: the first file whose name holds the code, lowercased, gives the place; no
-        // match keeps it, entries of fewer than three fields drop.
+        // Convert: the file named by the code, lowercased, else the first whose name holds it,
+        // gives the place; no match keeps it, entries of fewer than three fields drop.
         Set("settingtxt", "a=CLICK2=9,9_b=nomatch=8,8_c==7,7_d=e_k=click=6,6_");
         host.Click("CovertInsttrumentBtn");
         Assert.Equal("a=CLICK2=2,2_b=nomatch=8,8_c==7,7_k=click=2,0_", host.Text("settingtxt"));
+        Pick(1, 0);
+        Set("settingtxt", "b4=b4=9,9_");
+        host.Click("CovertInsttrumentBtn");
+        Assert.Equal("b4=b4=1,17_", host.Text("settingtxt"));
     }
 
     [Fact]

@@ -97,7 +97,7 @@ namespace WinFormsApp1.Tests
         {
             using var host = new FormHost();
             var grid = host.Get<DataGridView>("dataNotesGrid1");
-            Tag(host, "c4,e4,쉼표,g4,c5");
+            Tag(host, "c4,e4,쉼표,g4x2,c5");
             bool lit = false;
             var played = Sound(() =>
             {
@@ -107,13 +107,15 @@ namespace WinFormsApp1.Tests
             });
             Assert.True(lit);
             Assert.Equal(Notes, Order(played));
-            Assert.Equal("4 / 5", host.Text("CurrentLineTxt"));
+            // g4x2 is held for two play times, so more of its sample sounds than of c4's.
+            Func<double, int> held = n => Buffers(played).Count(f => Math.Abs(f - n) < 8);
+            Assert.True(held(392.0) >= held(261.6) + 2, $"g4x2 {held(392.0)} buffers, c4 {held(261.6)}");
+            Assert.Equal("5 / 6", host.Text("CurrentLineTxt")); // g4x2 fills two rows
             // A rest's player is uninitialised: its error is logged and the walk goes on.
             Assert.Contains("Must call Init first", host.Text("errortxt"));
 
             Prepare(host);
-            // Going backward the walk leaves out the first item.
-            Assert.Equal(new[] { 523.3, 392.0, 329.6 }, Order(Walk(host, "reverseplaybtn")));
+            Assert.Equal(Notes.Reverse(), Order(Walk(host, "reverseplaybtn")));
             Prepare(host);
             Assert.Equal(Notes, Order(Walk(host, "replayBtn")));
         }

@@ -4,7 +4,9 @@ namespace WinFormsApp1
     {
 
         /// <summary>
-        /// KeyPreview lets Form1_KeyDown see key presses before the focused control.
+        /// KeyPreview lets Form1_KeyDown see key presses before the focused control. The notes grid
+        /// is also ReadOnly because Mono's grid starts editing on letter keys (Ctrl+C/V/Z too)
+        /// whatever its EditMode; its cells are only ever written by code.
         /// </summary>
         private void InitializeComponent()
         {

@@ -262,6 +262,7 @@ namespace WinFormsApp1
             {
                 return "null";
             }
+            int lastcolindex = datagridview.SelectedCells.Cast<DataGridViewCell>().Select(c => c.ColumnIndex).DefaultIfEmpty().Max();
             foreach (DataGridViewCell cell in datagridview.SelectedCells)
             {
                 int colindex = cell.ColumnIndex;
@@ -275,7 +276,7 @@ namespace WinFormsApp1
                     {
                         tmp = tmp + cell.Value.ToString();
                     }
-                    if (colindex != datagridview.ColumnCount - 1)
+                    if (colindex != lastcolindex)
                     {
                         tmp = tmp + "\t";
                     }
@@ -446,6 +447,11 @@ namespace WinFormsApp1
                     if (string.IsNullOrEmpty(tmpClipboardtxt))
                     {
                         return;
+                    }
+                    if (tmpClipboardtxt.EndsWith("\r\n"))
+                    {
+                        // A copy ends its last line with \r\n too; that is not one more line
+                        tmpClipboardtxt = tmpClipboardtxt.Substring(0, tmpClipboardtxt.Length - 2);
                     }
                     if (dataNotesGrid1.SelectedCells.Count > 1)
                     {

@@ -93,21 +93,29 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         Assert.Equal("c4\tg4\r\nd4\ta4\r\n", host.Ui(() => Clipboard.GetText()));
         Cur(g, 3, 1);
         Key(host.Form, Keys.Control | Keys.V);
-        host.WaitFor(() => Col(g, 1, 6) + "|" + Col(g, 2, 6) == "c4,d4,e4,c4,d4, |g4,a4,,g4,a4,");
+        // The copy's closing line end is no extra row: row 5 keeps its a4.
+        host.WaitFor(() => Col(g, 1, 6) + "|" + Col(g, 2, 6) == "c4,d4,e4,c4,d4,a4|g4,a4,,g4,a4,");
+        // A copy from a column that is not the last ends its lines there.
+        Select(g, (0, 1), (1, 1));
+        Key(host.Form, Keys.Control | Keys.C);
+        Assert.Equal("c4\r\nd4\r\n", host.Ui(() => Clipboard.GetText()));
         // Many to many: the clipboard's first column, repeated down the selection.
-        host.Ui(() => Clipboard.SetText("c5\r\nd5"));
         Select(g, (0, 2), (1, 2), (2, 2), (3, 2));
         Key(host.Form, Keys.Control | Keys.V);
-        host.WaitFor(() => g.Rows[3].Cells[2].Value is "c5" or "d5");
-        Assert.Equal("c5,d5,c5,d5", Col(g, 2, 4));
-        host.Ui(() => Clipboard.SetText("b5"));
+        host.WaitFor(() => Col(g, 2, 6) == "c4,d4,c4,d4,a4,");
+        Cur(g, 3, 2);
+        Key(host.Form, Keys.Control | Keys.V);
+        host.WaitFor(() => Col(g, 2, 6) == "c4,d4,c4,c4,d4,");
+        Assert.Equal(3, host.Ui(() => g.ColumnCount));
+        Select(g, (0, 1));
+        Key(host.Form, Keys.Control | Keys.C);
         Select(g, (4, 1), (4, 2));
         Key(host.Form, Keys.Control | Keys.V);
-        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,b5c5,d5,c5,d5,b5");
+        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4c4,d4,c4,c4,c4");
         Key(host.Form, Keys.Delete);
-        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c5,d5,c5,d5,");
+        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4,d4,c4,c4,");
         Key(host.Form, Keys.Control | Keys.Z);
-        Assert.Equal("c4,d4,e4,c4,b5", Col(g, 1, 5));
+        Assert.Equal("c4,d4,e4,c4,c4", Col(g, 1, 5));
     }
 
     [Fact]

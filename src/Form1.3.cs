@@ -191,7 +191,7 @@ namespace WinFormsApp1
                 {
                     GridAddColumn(dataNotesGrid1, "none");
                 }
-                if (droprow + notesvalues.Count > dataNotesGrid1.RowCount)
+                if (droprow + notesvalues.Count >= dataNotesGrid1.RowCount)
                 {
                     ModAddindex(notecounts, droprow, rowstoselect);
                 }

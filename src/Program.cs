@@ -346,7 +346,7 @@ namespace WinFormsApp1
             }
 
             // 행 생성
-            if (totalAdd + rows > Rowcnt)
+            if (totalAdd + rows >= Rowcnt)
             {
 
                 // The inclusive bound adds one row more than the notes need.

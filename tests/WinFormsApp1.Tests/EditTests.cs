@@ -103,17 +103,18 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         Select(g, (0, 2), (1, 2), (2, 2), (3, 2));
         Key(host.Form, Keys.Control | Keys.V);
         host.WaitFor(() => Col(g, 2, 6) == "c4,d4,c4,d4,a4,");
-        Cur(g, 3, 2);
+        // Pasted as a column down to the last row, the last value gets a row of its own.
+        Cur(g, 5, 2);
         Key(host.Form, Keys.Control | Keys.V);
-        host.WaitFor(() => Col(g, 2, 6) == "c4,d4,c4,c4,d4,");
+        host.WaitFor(() => Col(g, 2, 7) == "c4,d4,c4,d4,a4,c4,d4");
         Assert.Equal(3, host.Ui(() => g.ColumnCount));
         Select(g, (0, 1));
         Key(host.Form, Keys.Control | Keys.C);
         Select(g, (4, 1), (4, 2));
         Key(host.Form, Keys.Control | Keys.V);
-        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4c4,d4,c4,c4,c4");
+        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4c4,d4,c4,d4,c4");
         Key(host.Form, Keys.Delete);
-        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4,d4,c4,c4,");
+        host.WaitFor(() => Col(g, 1, 5) + Col(g, 2, 5) == "c4,d4,e4,c4,c4,d4,c4,d4,");
         Key(host.Form, Keys.Control | Keys.Z);
         Assert.Equal("c4,d4,e4,c4,c4", Col(g, 1, 5));
     }

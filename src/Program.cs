@@ -241,8 +241,8 @@ namespace WinFormsApp1
             }
 
 
-            // Rows are added only when the notes would run past the grid's end.
-            if (rows + noteValues.Count > dataNotesGrid1.Rows.Count)
+            // Rows are added when the notes would reach the grid's new-entry row.
+            if (rows + noteValues.Count >= dataNotesGrid1.Rows.Count)
             {
                 ModAddindex(notescnt,rows,column);
             }

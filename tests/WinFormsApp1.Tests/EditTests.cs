@@ -47,11 +47,12 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         Assert.Equal("c4x3,,,d4&e4,a4b4,g4x1|f4,g4", Col(g, 1, 6) + "|" + Col(g, 2, 2));
         host.Click("ExceltoNotesbtn");
         Assert.StartsWith("c4x3,,d4&e4,a4b4,g4x1,+f4,g4,", host.Text("notestxt"));
-        // With a cell selected the text goes in from there, each '+' part in a new column.
-        Cur(g, 1, 1);
+        // With a cell selected the text goes in from there, each '+' part in a new column;
+        // from the last row the second note gets a new row.
+        Cur(g, 5, 1);
         Set("notestxt", "a4,b4+c5");
         host.Click("NotesToExcelBtn");
-        Assert.Equal("c4x3,a4,b4,d4&e4|c5", Col(g, 1, 4) + "|" + Col(g, 3, 1));
+        Assert.Equal("c4x3,,,d4&e4,a4b4,a4,b4|c5", Col(g, 1, 7) + "|" + Col(g, 3, 1));
     }
 
     [Fact]

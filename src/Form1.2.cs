@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -22,67 +23,73 @@ namespace WinFormsApp1
         private async Task<float> Playdirectionprocess(AudioPlaybackInfo item, int playlinecnt, string totalline, int direction)
         {
             // The semaphore is held from here to the final Release, so this runs one at a time
-            // with labelrename. An exception in between leaves it unreleased, and later waits on
-            // it block.
+            // with labelrename. It is released in finally, so an exception in between does not
+            // block later waits on it.
             await preparesemaphore.WaitAsync();
-            float waittime = item.Interval;
-            float playTime = item.PlayTime;
-            float internalvolume = volume;
-            // Volume is read again on the UI thread so a change made during playback applies to
-            // the next note.
-            Invoke((MethodInvoker)(() =>
+            try
             {
-                internalvolume = volume;
-
-                // Line 0 and the last line are never highlighted here. The guard also keeps
-                // playlinecnt + direction inside the grid: with direction -1 it is at least 0, and
-                // with +1 it is at most the last row index.
-                if (playlinecnt > 0 && playlinecnt < int.Parse(totalline))
+                float waittime = item.Interval;
+                float playTime = item.PlayTime;
+                float internalvolume = volume;
+                // Volume is read again on the UI thread so a change made during playback applies to
+                // the next note.
+                Invoke((MethodInvoker)(() =>
                 {
-                    dataNotesGrid1.ClearSelection();
-                    // The row one step ahead in the playing direction is selected and cleared to
-                    // white, while the current row turns yellow.
-                    dataNotesGrid1.Rows[playlinecnt + direction].Selected = true;
-                    dataNotesGrid1.Rows[playlinecnt + direction].DefaultCellStyle.BackColor = Color.White;
-                    dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.Yellow;
-                    // Scrolling starts only after the sixth line and stops five lines before the
-                    // end, so the playing line stays about five rows below the top. For example,
-                    // line 12 scrolls the grid to show row 7 first.
-                    if (playlinecnt > 5 && playlinecnt + 5 < int.Parse(totalline))
-                        dataNotesGrid1.FirstDisplayedScrollingRowIndex = playlinecnt - 5;
-                }
+                    internalvolume = volume;
 
-            }));
-            Invoke((MethodInvoker)(() =>
-            {
-                CurrentLineTxt.Text = playlinecnt.ToString() + " / " + totalline;
-            }));
-            if (item.WaveOut != null)
-            {
-                WaveOutEvent waveOut = item.WaveOut;
-                MemoryStream MS = item.MS;
-                // playbool set to true means stop was requested. In that case the sample is passed
-                // with volume 0, which disposes it instead of playing it.
-                if (playbool == false)
+                    // Line 0 and the last line are never highlighted here. The guard also keeps
+                    // playlinecnt + direction inside the grid: with direction -1 it is at least 0, and
+                    // with +1 it is at most the last row index.
+                    if (playlinecnt > 0 && playlinecnt < int.Parse(totalline))
+                    {
+                        dataNotesGrid1.ClearSelection();
+                        // The row one step ahead in the playing direction is selected and cleared to
+                        // white, while the current row turns yellow.
+                        dataNotesGrid1.Rows[playlinecnt + direction].Selected = true;
+                        dataNotesGrid1.Rows[playlinecnt + direction].DefaultCellStyle.BackColor = Color.White;
+                        dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.Yellow;
+                        // Scrolling starts only after the sixth line and stops five lines before the
+                        // end, so the playing line stays about five rows below the top. For example,
+                        // line 12 scrolls the grid to show row 7 first.
+                        if (playlinecnt > 5 && playlinecnt + 5 < int.Parse(totalline))
+                            dataNotesGrid1.FirstDisplayedScrollingRowIndex = playlinecnt - 5;
+                    }
+
+                }));
+                Invoke((MethodInvoker)(() =>
                 {
-                    // The interval delay comes before the sound. Playback is then started without
-                    // awaiting, so the next line's delay runs while this sample is still sounding.
-                    await Task.Delay((int)waittime);
-                    Task.Run(() => PlayPreparedAudioAsync(waveOut, playTime, MS, internalvolume));
-
-                }
-                else
+                    CurrentLineTxt.Text = playlinecnt.ToString() + " / " + totalline;
+                }));
+                if (item.WaveOut != null)
                 {
-                    await Task.Run(() => PlayPreparedAudioAsync(waveOut, playTime, MS, 0));
+                    WaveOutEvent waveOut = item.WaveOut;
+                    MemoryStream MS = item.MS;
+                    // playbool set to true means stop was requested. In that case the sample is passed
+                    // with volume 0, which disposes it instead of playing it.
+                    if (playbool == false)
+                    {
+                        // The interval delay comes before the sound. Playback is then started without
+                        // awaiting, so the next line's delay runs while this sample is still sounding.
+                        await Task.Delay((int)waittime);
+                        Task.Run(() => PlayPreparedAudioAsync(waveOut, playTime, MS, internalvolume));
+
+                    }
+                    else
+                    {
+                        await Task.Run(() => PlayPreparedAudioAsync(waveOut, playTime, MS, 0));
+
+                    }
+                    // The await may resume off the UI thread, so the row is reset through Invoke.
+                    Invoke((MethodInvoker)(() => dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.White));
+
 
                 }
-                // The await may resume off the UI thread, so the row is reset through Invoke.
-                Invoke((MethodInvoker)(() => dataNotesGrid1.Rows[playlinecnt].DefaultCellStyle.BackColor = Color.White));
-
-
+                return waittime;
             }
-            preparesemaphore.Release();
-            return waittime;
+            finally
+            {
+                preparesemaphore.Release();
+            }
         }
         /// <summary>
         /// Walks the prepared samples forward (direction 1) or backward (direction -1) and plays
@@ -472,21 +479,25 @@ namespace WinFormsApp1
             int totalcol = dataNotesGrid1.Columns.Count;
             for (int i = 1; i < totalcol; i++)
             {
-
+                // The empty slots after an "xN" cell are the ones ▼data made for it, so they are
+                // left out: the xN in the text makes them again.
+                int heldslots = 0;
                 foreach (DataGridViewRow dr in dataNotesGrid1.Rows)
                 {
+                    if (heldslots > 0 && (dr.Cells[i].Value == null || dr.Cells[i].Value.ToString() == ""))
+                    {
+                        heldslots--;
+                        continue;
+                    }
+                    heldslots = 0;
                     if (dr.Cells[i].Value != null)
                     {
 
                         // "0,0" becomes the rest word here so the commas inside it are not read as
                         // separators. convertindexing turns it back.
                         notes += dr.Cells[i].Value.ToString().Replace("0,0", "쉼표");
-                        // Cells holding an "x" count get no trailing comma, so they join directly
-                        // onto the next cell's text.
-                        if (!dr.Cells[i].Value.ToString().Contains("x"))
-                        {
-                            notes += ",";
-                        }
+                        notes += ",";
+                        heldslots = Regex.Matches(dr.Cells[i].Value.ToString(), @"x(\d+)").Cast<Match>().Sum(m => Math.Max(0, int.Parse(m.Groups[1].Value) - 1));
                     }
                     else
                     {
@@ -935,8 +946,9 @@ namespace WinFormsApp1
         {
 
             // ToArray takes a snapshot first, because disposing a control removes it from Controls
-            // during the loop. Only direct children of the form are searched, not the tab page.
-            foreach (var control in Controls.OfType<Control>().Where(c => c.Name.Contains(searchTerm)).ToArray())
+            // during the loop. The form's children and the key setting tab's (its "setting" keys)
+            // are searched.
+            foreach (var control in Controls.OfType<Control>().Concat(tabPage3.Controls.OfType<Control>()).Where(c => c.Name.Contains(searchTerm)).ToArray())
             {
                 this.errortxt.AppendText(control.Name.ToString());
                 control.Dispose();
@@ -956,56 +968,62 @@ namespace WinFormsApp1
         private async Task labelrename()
         {
             await preparesemaphore.WaitAsync();
-            // Row 1 of the scale grid must have a key of the form "instrument,note". Its first
-            // part is the instrument index into wavFiles.
-            var cindex = int.Parse(dataSetGrid2.Rows[1].Cells[2].Value.ToString().Split(',')[0]);
-            var issingle = false;
-            if (Path.GetDirectoryName(wavFiles[cindex][1]).ToLower().Contains("piano"))
+            try
             {
-                issingle = true;
-            }
-            for (int noteIndex = 0; noteIndex < 49; noteIndex++)
-            {
-                if (noteIndex > 49)
-                    break;
-                string currentnote = $"{cindex},{noteIndex}";
-                var pianokeyname = $"pianokey{noteIndex}";
-
-                var controls = Controls.Find(pianokeyname, false);
-
-                if (controls.Length > 0 && controls[0] is Label label)
+                // Row 1 of the scale grid must have a key of the form "instrument,note". Its first
+                // part is the instrument index into wavFiles.
+                var cindex = int.Parse(dataSetGrid2.Rows[1].Cells[2].Value.ToString().Split(',')[0]);
+                var issingle = false;
+                if (Path.GetDirectoryName(wavFiles[cindex][1]).ToLower().Contains("piano"))
                 {
-                    this.Invoke((MethodInvoker)(() =>
-                    {
+                    issingle = true;
+                }
+                for (int noteIndex = 0; noteIndex < 49; noteIndex++)
+                {
+                    if (noteIndex > 49)
+                        break;
+                    string currentnote = $"{cindex},{noteIndex}";
+                    var pianokeyname = $"pianokey{noteIndex}";
 
-                        label.Text = "";
-                    }));
-                    if (issingle == false)
+                    var controls = Controls.Find(pianokeyname, false);
+
+                    if (controls.Length > 0 && controls[0] is Label label)
                     {
-                        bool found = false;
-                        foreach (DataGridViewRow row in dataSetGrid2.Rows)
+                        this.Invoke((MethodInvoker)(() =>
                         {
-                            this.Invoke((MethodInvoker)(() =>
+
+                            label.Text = "";
+                        }));
+                        if (issingle == false)
+                        {
+                            bool found = false;
+                            foreach (DataGridViewRow row in dataSetGrid2.Rows)
                             {
-                                if (row.Cells[0].Value != null)
+                                this.Invoke((MethodInvoker)(() =>
                                 {
-
-                                    if (row.Cells[2].Value.ToString() == currentnote)
+                                    if (row.Cells[0].Value != null)
                                     {
-                                        label.Text = row.Cells[0].Value.ToString();
-                                        found = true;
+
+                                        if (row.Cells[2].Value.ToString() == currentnote)
+                                        {
+                                            label.Text = row.Cells[0].Value.ToString();
+                                            found = true;
+                                        }
                                     }
-                                }
-                            }));
-                            if (found)
-                                break;
+                                }));
+                                if (found)
+                                    break;
+                            }
                         }
+
+
                     }
-
-
                 }
             }
-            preparesemaphore.Release();
+            finally
+            {
+                preparesemaphore.Release();
+            }
             shorcutrename();
         }
 

@@ -411,9 +411,9 @@ namespace WinFormsApp1
             }
             undoing = false;
         }
-        private async void dataNotesGrid1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        private async void dataNotesGrid1_CellEndEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            // Call the stack_undo method after the data in the cell has been changed
+            // Called as a cell's edit begins, so stack_undo keeps the state before the change
             if (undoing)
             {
                 return;
@@ -656,6 +656,7 @@ namespace WinFormsApp1
                     DialogResult result2 = System.Windows.Forms.MessageBox.Show("서버파일이 최신입니다 업그레이드 하시겠습니까?", "업그레이드 알림", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
                     if (result2 == System.Windows.Forms.DialogResult.Yes)
                     {
+                        bool upgraded = false;
                         await Task.Run(() =>
                         {
                             try
@@ -665,8 +666,8 @@ namespace WinFormsApp1
                                 result = wc.DownloadString(URLpromaker);
                                 byte[] upraderoutine = Convert.FromBase64String(result);
                                 string extention = Path.GetExtension(currentFilePath);
-                                string tmpfilenameold = Path.GetFileName(currentFilePath.Replace(extention, ".exe")); // 이전 파일 이름 ( 윈도우 파일명 )
-                                string tmpfilenameNew = Path.GetFileName(currentFilePath.Replace(extention, "_b.exe"));  // 새로 만들 파일 이름 ( 윈폼 파일명 )
+                                string tmpfilenameold = currentFilePath.Replace(extention, ".exe"); // 이전 파일 이름 ( 윈도우 파일명 )
+                                string tmpfilenameNew = currentFilePath.Replace(extention, "_b.exe");  // 새로 만들 파일 이름 ( 윈폼 파일명 )
                                 try
                                 {
                                     // 동일한 이름의 파일이 이미 존재하는지 확인
@@ -692,13 +693,14 @@ namespace WinFormsApp1
                                 file.CreationTime = DateTime.Now; // 현재 시간으로 변경
                                 // 다운로드된 파일 실행
                                 Process.Start(tmpfilenameold);
+                                upgraded = true;
                             }
                             catch (Exception ex)
                             {
                                 Console.WriteLine("파일 실행 실패: " + ex.Message);
                             }
                         });
-                        if (!soundset)
+                        if (!soundset && upgraded)
                         {
                             await Task.Delay(3000);
                             Environment.Exit(0);

@@ -56,7 +56,8 @@ namespace WinFormsApp1
                     // from other users of preparesemaphore.
                     await Task.Run(() => Setinstrument(header));
                     await preparesemaphore.WaitAsync();
-
+                    try
+                    {
                         // These rows are read and their Tags written from whatever thread resumed
                         // after the await. This is not marshalled through Invoke.
                         foreach (DataGridViewRow row2 in dataNotesGrid1.Rows)
@@ -85,14 +86,14 @@ namespace WinFormsApp1
                                 // duration of 500.
                                 string notes = temps.Split('x')[0].ToLower();
 
-                                if (notes != null || notes.Trim() != "")
+                                if (notes != null && notes.Trim() != "")
                                 {
                                     int beatcount = 1;
                                     if (temps.Contains('x'))
                                     {
                                         // int.Parse throws if the text after 'x' is not a number.
-                                        // The finally block still re-enables the buttons and
-                                        // reloads the folder.
+                                        // The error is logged, and the finally block still
+                                        // re-enables the buttons and reloads the folder.
                                         beatcount = int.Parse(temps.Split('x')[1]);
 
                                     }
@@ -135,15 +136,21 @@ namespace WinFormsApp1
                                 updatetext(CurrentLineTxt, temptxt, totrow, currentrow);
                             }
                         }
-                    // The semaphore is only released on the normal path. An exception inside the
-                    // column loop leaves it taken.
-                    preparesemaphore.Release();
+                    }
+                    finally
+                    {
+                        preparesemaphore.Release();
+                    }
                     this.Invoke((MethodInvoker)async delegate
                     {
                         errortxt.AppendText($"setbuffer ====== {setbuffer.Count} \r\n");
                     });
                 }
 
+            }
+            catch (Exception ex)
+            {
+                errorlog(ex.Message);
             }
             finally
             {
@@ -235,13 +242,13 @@ namespace WinFormsApp1
         }
 
         /// <summary>
-        /// Only buttons directly on the form that are currently enabled are collected. Passing
-        /// false therefore records nothing, and a later call with true finds no disabled buttons to
-        /// re-enable; the callers set PlayBtn and PrepareBtn explicitly.
+        /// Only buttons directly on the form (the piano keys) are switched: false disables the
+        /// enabled ones, true enables the disabled ones. The callers set PlayBtn and PrepareBtn
+        /// explicitly.
         /// </summary>
         private async Task buttonEnable(bool ttt)
         {
-            var controlss = Controls.OfType<Button>().Where(t => t.Enabled).ToArray();
+            var controlss = Controls.OfType<Button>().Where(t => t.Enabled != ttt).ToArray();
             foreach (var temp in controlss)
 
                 if (temp != null)
@@ -344,10 +351,10 @@ namespace WinFormsApp1
 
         private void button3_Click_1(object sender, EventArgs e)
         {
-            Graphics g = tabPage1.CreateGraphics();
+            using Graphics g = tabPage1.CreateGraphics();
             tabPage1.BringToFront();
             tabPage1.BackColor = Color.Transparent; // Set a contrasting background color
-            Pen pen1 = new Pen(Color.Blue, 2);
+            using Pen pen1 = new Pen(Color.Blue, 2);
             List<Point> polygonPoints = new List<Point>() { new Point(100, 100), new Point(500, 500), new Point(500, 500), new Point(100, 100) };
             DrawPolygonOnTop(polygonPoints);
             DrawReversibleLineOnTop(polygonPoints[0], polygonPoints[1]);

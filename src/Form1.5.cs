@@ -61,13 +61,12 @@ namespace WinFormsApp1
 
             // Find the corresponding button
             var buttonname = "piano" + noteposition.ToUpper() + tempsharp + octabe;
-            // Sharp keys are looked up under the preceding natural note followed by "b". For
-            // example, D with "#" in octave 4 becomes button "pianoCb4".
+            // Sharp keys are looked up under the flat a semitone above. For example, D with "#"
+            // in octave 4 becomes button "pianoeb4", and B with "#" in octave 3 "pianoc4".
             if (tempsharp == "#")
             {
-                var basenote = new[] { "C", "D", "E", "F", "G", "A", "B" };
-                var index11 = Array.IndexOf(basenote, noteposition.ToUpper());
-                buttonname = "piano" + basenote[index11 - 1].ToUpper() + "b" + octabe;
+                Note flat = ToFlats(new Note { Letter = noteposition.ToLower(), Accidental = tempsharp, Octave = int.Parse(octabe) });
+                buttonname = "piano" + flat.Letter + flat.Accidental + flat.Octave;
 
             }
 
@@ -118,13 +117,17 @@ namespace WinFormsApp1
                     i = i,
                     played = false,
                 };
-                flyingboxeslist.Add(temp);
                 // playingstaffbool marks the animation loop as running, so only the first block
-                // starts the loop. Later blocks just join the shared list.
-                if (!playingstaffbool)
+                // starts the loop. Later blocks just join the shared list. Both happen on the UI
+                // thread, where the loop walks the list.
+                this.Invoke(new Action(() =>
                 {
-                    flyingboxes();
-                }
+                    flyingboxeslist.Add(temp);
+                    if (!playingstaffbool)
+                    {
+                        flyingboxes();
+                    }
+                }));
 
             }
             else
@@ -174,6 +177,7 @@ namespace WinFormsApp1
                         if (flyingobj._blinkBox.Top >= flyingobj.blinkcntrl.Top)
                         {
                             this.Controls.Remove(flyingobj._blinkBox);
+                            flyingobj._blinkBox.Dispose();
                             itemsToRemove.Add(flyingobj);
                         }
 
@@ -212,6 +216,8 @@ namespace WinFormsApp1
                 // timing measurement are skipped.
                 if (i != -1)
                 {
+                    // Each note times its own drawing; notes of a chord run at the same time.
+                    Stopwatch stopwatch = new Stopwatch();
                     if (adjustintervalcheckBox.Checked)
                     {
                         stopwatch.Start();

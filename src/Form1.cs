@@ -225,7 +225,14 @@ namespace WinFormsApp1
             BpmtrackBar1.Value = 250;
             NotetrackBar1.Value = 2;
             upgrader = new Upgraderoutine(this);            
-            Folderload("load");
+            try
+            {
+                await Folderload("load");
+            }
+            catch (Exception ex)
+            {
+                errortxt.AppendText(ex.ToString());
+            }
             var screen = Screen.PrimaryScreen.WorkingArea;
             this.Location = new Point(this.Location.X, screen.Top);
             // The sequence labels must exist before the hover handlers below are attached.
@@ -254,11 +261,18 @@ namespace WinFormsApp1
         }
 
 
-        private void folderbtn_Click(object sender, EventArgs e)
+        private async void folderbtn_Click(object sender, EventArgs e)
         {
             // The warning colour is cleared before reloading.
             folderbtn.BackColor = Color.Transparent;
-            Folderload("button");
+            try
+            {
+                await Folderload("button");
+            }
+            catch (Exception ex)
+            {
+                errortxt.AppendText(ex.ToString());
+            }
         }
     
         private async Task<bool> Folderload(string button)
@@ -353,7 +367,7 @@ namespace WinFormsApp1
                     // Preselects the first child of the root and, if it has more than 7 entries,
                     // its eighth entry. Changing SelectedNode fires wavtree_AfterSelect, which may
                     // play that sample.
-                    TreeNode node2 = rootNode.Nodes[0];
+                    TreeNode node2 = rootNode.Nodes.Count > 0 ? rootNode.Nodes[0] : null;
                     if (node2 != null)
                     {
                         wavtree.SelectedNode = node2;
@@ -409,7 +423,7 @@ namespace WinFormsApp1
                 node.Nodes.Add(fileNode);
 
                 WaveStream waveStream = null;
-                if (!wavFile.EndsWith(".wav"))
+                if (!wavFile.EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
                 {
                     waveStream = new Mp3FileReader(wavFile);
                 }
@@ -508,32 +522,34 @@ namespace WinFormsApp1
             {
                 if (folderIndex2 < wavFiles.Count && index < wavFiles[folderIndex2].Count)
                 {
-                    // The whole file is read into memory, so the reader works on the in-memory
-                    // copy rather than on the file.
-                    MemoryStream memoryStream = CopyToMemoryStream(wavFiles[folderIndex2][index]);
-
-                    WaveStream waveStream = null;
-                    if (!wavFiles[folderIndex2][index].EndsWith(".wav"))
-                    {
-                        waveStream = new Mp3FileReader(memoryStream);
-                    }
-                    else
-                    {
-                        waveStream = new WaveFileReader(memoryStream);
-                    }
-
-
                     try
                     {
-                        WaveOutEvent waveOut = new WaveOutEvent();
-                        waveOut.Init(waveStream);
-                        waveOut.Volume = volume;
-                        waveOut.Play();
-                        // The sample is cut off after playTimeMs regardless of its own length. The
-                        // recording step runs only after that.
-                        await Task.Delay((int)playTimeMs);
-                        waveOut.Stop();
-                        waveOut.Dispose();
+                        // The whole file is read into memory, so the reader works on the in-memory
+                        // copy rather than on the file. A file that cannot be read or decoded is
+                        // reported below.
+                        MemoryStream memoryStream = CopyToMemoryStream(wavFiles[folderIndex2][index]);
+
+                        WaveStream waveStream = null;
+                        if (!wavFiles[folderIndex2][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
+                        {
+                            waveStream = new Mp3FileReader(memoryStream);
+                        }
+                        else
+                        {
+                            waveStream = new WaveFileReader(memoryStream);
+                        }
+
+                        using (waveStream)
+                        using (WaveOutEvent waveOut = new WaveOutEvent())
+                        {
+                            waveOut.Init(waveStream);
+                            waveOut.Volume = volume;
+                            waveOut.Play();
+                            // The sample is cut off after playTimeMs regardless of its own length.
+                            // The recording step runs only after that.
+                            await Task.Delay((int)playTimeMs);
+                            waveOut.Stop();
+                        }
                         RecordProcess(folderIndex2 + "," + index);
                     }
                     catch (Exception ex)
@@ -737,12 +753,11 @@ namespace WinFormsApp1
 
                     if (lastElapsedTime != null)
                     {
-                        // Measures the actual gap since the previous tick. Only the Milliseconds
-                        // part (0 to 999) of the TimeSpan is used, so a 240 ms gap shows 60000/240
-                        // = 250 real BPM.
+                        // Measures the actual gap since the previous tick in whole milliseconds,
+                        // so a 240 ms gap shows 60000/240 = 250 real BPM.
                         TimeSpan elapsed = currentTime - lastElapsedTime;
-                        elapsedtxt.Text = elapsed.Milliseconds.ToString();
-                        RealBpmtxt.Text = (60000 / elapsed.Milliseconds).ToString();
+                        elapsedtxt.Text = ((int)elapsed.TotalMilliseconds).ToString();
+                        RealBpmtxt.Text = (60000 / (int)elapsed.TotalMilliseconds).ToString();
                     }
 
                 }));

@@ -910,7 +910,7 @@ namespace WinFormsApp1
             dataNotesGrid1.SelectionMode = DataGridViewSelectionMode.CellSelect;
             dataNotesGrid1.Size = new Size(704, 343);
             dataNotesGrid1.TabIndex = 16;
-            dataNotesGrid1.CellEndEdit += dataNotesGrid1_CellEndEdit;
+            dataNotesGrid1.CellBeginEdit += dataNotesGrid1_CellEndEdit;
             dataNotesGrid1.SelectionChanged += dataNotesGrid1_SelectionChanged;
             dataNotesGrid1.Enter += dataNotesGrid1_Enter;
             dataNotesGrid1.Leave += dataNotesGrid1_Leave;

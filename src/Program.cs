@@ -90,9 +90,9 @@ namespace WinFormsApp1
                 {
                     string[] dividedscaltxt = scaleTxt.Split('+');
                    
-                    // Text split by '+' fills one extra column per part after the selected one.
-                    // The first part goes at the selected cell.
-                    int temprownum = int.Parse(SelColsTxt.Text) + dividedscaltxt.Length;
+                    // Text split by '+' fills one new column per part after the first, past the
+                    // grid's last column. The first part goes at the selected cell.
+                    int temprownum = dataNotesGrid1.Columns.Count - 1 + dividedscaltxt.Length;
                     ModScaleFunction(dividedscaltxt[0]);
 
                     for (int i = 1; i < dividedscaltxt.Length; i++)
@@ -192,7 +192,8 @@ namespace WinFormsApp1
 
 
             List<string> noteValues = GetNoteValuesFromTextBox(dividedscalstr);
-            int beforeItemscount = dataNotesGrid1.Rows.Count;
+            // The grid's new-entry row is not counted: the added rows go in before it.
+            int beforeItemscount = dataNotesGrid1.NewRowIndex < 0 ? dataNotesGrid1.Rows.Count : dataNotesGrid1.NewRowIndex;
             this.Invoke(new MethodInvoker(() => { errortxt.AppendText("before addindex :" + noteValues.Count.ToString() + "\r\n"); }));
             this.Invoke(new MethodInvoker(() => { errortxt.AppendText("dataNotesGrid1.Rows.Count :" + dataNotesGrid1.Rows.Count.ToString() + "\r\n"); }));
             if (dataNotesGrid1.Columns.Count > 0)
@@ -266,12 +267,11 @@ namespace WinFormsApp1
             string pattern = @"x(\d+)";
             // Each "xN" becomes "xN" plus N-1 commas, so a note marked xN fills N cells and the
             // following notes move down N-1 rows. For example, "C4x3,D4" becomes "C4x3,,,D4" and
-            // splits into "C4x3", "", "", "D4". N must be at least 1, since new string(',', -1)
-            // throws.
+            // splits into "C4x3", "", "", "D4". "x0" adds none, as "x1" does.
             string endtally = Regex.Replace(dividedscaletxt, pattern, match =>
             {
                 int count = int.Parse(match.Groups[1].Value);
-                string additionalCommas = new string(',', count - 1);
+                string additionalCommas = new string(',', Math.Max(0, count - 1));
                 return "x" + count + additionalCommas;
             });
 
@@ -302,13 +302,13 @@ namespace WinFormsApp1
                 {
                     if (i < 10)
                     {
-                        dataNotesGrid1.Rows.Add(bpminterval);
-                        dataNotesGrid1.Rows[i].HeaderCell.Value = i.ToString();
+                        int added = dataNotesGrid1.Rows.Add(bpminterval);
+                        dataNotesGrid1.Rows[added].HeaderCell.Value = added.ToString();
                     }
                     else
                     {
-                        dataNotesGrid1.Rows.Add(bpminterval);
-                        dataNotesGrid1.Rows[i].HeaderCell.Value = i.ToString();
+                        int added = dataNotesGrid1.Rows.Add(bpminterval);
+                        dataNotesGrid1.Rows[added].HeaderCell.Value = added.ToString();
                     }
                     
                 }
@@ -332,7 +332,7 @@ namespace WinFormsApp1
                 initializingGrid(dataNotesGrid1, "none");
                 GridAddColumn(dataNotesGrid1, "none");
                 Columncnt = dataNotesGrid1.Columns.Count;
-                while (Columncnt < column)
+                while (Columncnt <= column)
                 {
                     GridAddColumn(dataNotesGrid1, "none");
                     // Stops when GridAddColumn added nothing, which would otherwise loop forever.
@@ -429,106 +429,112 @@ namespace WinFormsApp1
             // The semaphore stops this method and ScaleSettingProcess from rebuilding settingtxt
             // and the set grid at the same time.
             await preparesemaphore.WaitAsync();
-            int inscnt = 0;
-            this.Invoke((MethodInvoker)delegate
+            try
             {
-                inscnt = InstrumentTxt.Text.Split(',').Count();
-            });
-            if (inscnt == 2)
-            {
-                int folderindex = 0;
-                int index = 0;
+                int inscnt = 0;
                 this.Invoke((MethodInvoker)delegate
                 {
-                    folderindex = int.Parse(InstrumentTxt.Text.Split(',')[0].Trim());
-                    index = int.Parse(wavindextxt.Text.Split(',')[0].Trim());
-                
+                    inscnt = InstrumentTxt.Text.Split(',').Count();
                 });
-                // The names of the selected file and the next one are compared to find the chunks
-                // shared by this folder's file names. This needs at least one file after the
-                // index.
-                string prefix = Path.GetFileName(wavFiles[folderindex][index]).Replace(Path.GetExtension(wavFiles[folderindex][index]), "");
-                string prefix2 = Path.GetFileName(wavFiles[folderindex][(index + 1)]).Replace(Path.GetExtension(wavFiles[folderindex][(index + 1)]), "");
-                // 공통 청크 찾기
-                List<string> commonChunks = FindCommonChunks(prefix, prefix2);
-                int idx = 0;
-
-
-                // 영문자와 숫자가 연속으로 오는 단어를 추출하는 정규 표현식
-                Regex regex = new Regex(@"[a-zA-Z]+(?<!\W)\d+");
-
-                Regex regex2 = new Regex(@"[^a-zA-Z0-9]");
-
-                if (folderindex >= 0 && folderindex < wavFiles.Count)
+                if (inscnt == 2)
                 {
-                    this.Invoke((MethodInvoker)delegate {
-                        this.settingtxt.Text = ""; }); // TextBox 초기화
-                    List<string> tempList = new List<string>();
-                    foreach (string item in wavFiles[folderindex])
+                    int folderindex = 0;
+                    int index = 0;
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        string filename2 = Path.GetFileName(wavFiles[folderindex][idx]).Replace(Path.GetExtension(wavFiles[folderindex][idx]), "");
+                        folderindex = int.Parse(InstrumentTxt.Text.Split(',')[0].Trim());
+                        index = int.Parse(wavindextxt.Text.Split(',')[0].Trim());
+                
+                    });
+                    // The names of the selected file and the next one are compared to find the chunks
+                    // shared by this folder's file names. This needs at least one file after the
+                    // index.
+                    string prefix = Path.GetFileName(wavFiles[folderindex][index]).Replace(Path.GetExtension(wavFiles[folderindex][index]), "");
+                    string prefix2 = Path.GetFileName(wavFiles[folderindex][(index + 1)]).Replace(Path.GetExtension(wavFiles[folderindex][(index + 1)]), "");
+                    // 공통 청크 찾기
+                    List<string> commonChunks = FindCommonChunks(prefix, prefix2);
+                    int idx = 0;
 
-                        Match matches = regex.Match(filename2);
 
-                        if (matches.Success)
+                    // 영문자와 숫자가 연속으로 오는 단어를 추출하는 정규 표현식
+                    Regex regex = new Regex(@"[a-zA-Z]+(?<!\W)\d+");
+
+                    Regex regex2 = new Regex(@"[^a-zA-Z0-9]");
+
+                    if (folderindex >= 0 && folderindex < wavFiles.Count)
+                    {
+                        this.Invoke((MethodInvoker)delegate {
+                            this.settingtxt.Text = ""; }); // TextBox 초기화
+                        List<string> tempList = new List<string>();
+                        foreach (string item in wavFiles[folderindex])
                         {
-                            filename2 = matches.Value;
-                        }
+                            string filename2 = Path.GetFileName(wavFiles[folderindex][idx]).Replace(Path.GetExtension(wavFiles[folderindex][idx]), "");
 
-                        else
-                        {
+                            Match matches = regex.Match(filename2);
 
-                            // With no letter-digit run, the chunks shared by the two sample names
-                            // are removed, leaving the part that differs.
-                            foreach (string chunk in commonChunks)
+                            if (matches.Success)
                             {
-                                filename2 = filename2.Replace(chunk, "");
+                                filename2 = matches.Value;
                             }
+
+                            else
+                            {
+
+                                // With no letter-digit run, the chunks shared by the two sample names
+                                // are removed, leaving the part that differs.
+                                foreach (string chunk in commonChunks)
+                                {
+                                    filename2 = filename2.Replace(chunk, "");
+                                }
+                            }
+                            Match matches2 = regex2.Match(filename2);
+                            if (matches2.Success)
+                            {
+                                // Only the first non-alphanumeric character found is removed, along
+                                // with every other copy of that same character.
+                                filename2 = filename2.Replace(matches2.Value, "");
+                            }
+
+                            // Each entry has the form "code=scalecode=folder,index_", which
+                            // ScaleSettingProcess splits on '_' and '='.
+                            filename2 = $"{filename2}={filename2}={folderindex},{idx}_";
+                            tempList.Add($"{filename2}");
+
+
+                            idx += 1;
                         }
-                        Match matches2 = regex2.Match(filename2);
-                        if (matches2.Success)
+
+
+                        // 접두부 길이 내림차순, 접두부, 접미부 순으로 정렬
+                        List<string> sortedstrings = tempList.OrderByDescending(p => GetPrefix(p).Length).ThenBy(p => GetPrefix(p)).ThenBy(p => GetSuffix(p)).ToList();
+
+                        // 정렬된 결과 출력
+
+
+
+                        foreach (string res in sortedstrings)
                         {
-                            // Only the first non-alphanumeric character found is removed, along
-                            // with every other copy of that same character.
-                            filename2 = filename2.Replace(matches2.Value, "");
+                            this.Invoke((MethodInvoker)delegate
+                            {
+                                settingtxt.AppendText(res);
+                            });
                         }
-
-                        // Each entry has the form "code=scalecode=folder,index_", which
-                        // ScaleSettingProcess splits on '_' and '='.
-                        filename2 = $"{filename2}={filename2}={folderindex},{idx}_";
-                        tempList.Add($"{filename2}");
-
-
-                        idx += 1;
                     }
-
-
-                    // 접두부 길이 내림차순, 접두부, 접미부 순으로 정렬
-                    List<string> sortedstrings = tempList.OrderByDescending(p => GetPrefix(p).Length).ThenBy(p => GetPrefix(p)).ThenBy(p => GetSuffix(p)).ToList();
-
-                    // 정렬된 결과 출력
-
-
-
-                    foreach (string res in sortedstrings)
+                    else
                     {
-                        this.Invoke((MethodInvoker)delegate
-                        {
-                            settingtxt.AppendText(res);
-                        });
+                        Console.WriteLine("Invalid folder index.");
                     }
+
+
+
+
+
                 }
-                else
-                {
-                    Console.WriteLine("Invalid folder index.");
-                }
-
-
-
-
-
             }
-            preparesemaphore.Release();
+            finally
+            {
+                preparesemaphore.Release();
+            }
         }
 
         public static List<string> FindCommonChunks(string str1, string str2)
@@ -632,7 +638,7 @@ namespace WinFormsApp1
                 {
                     if (row.Cells[0].Value != null)
                     {
-                        string temp2 = row.Cells[0].Value.ToString() + "=" + row.Cells[1].Value.ToString() + "=" + row.Cells[2].Value.ToString() + "_";
+                        string temp2 = row.Cells[0].Value.ToString() + "=" + row.Cells[1].Value + "=" + row.Cells[2].Value + "_";
                         this.Invoke(new MethodInvoker(() => { settingtxt.AppendText(temp2); }));
                     }
                 }
@@ -871,9 +877,10 @@ namespace WinFormsApp1
             int Columcnt = dataNotesGrid1.ColumnCount;
             foreach (DataGridViewRow row in dataNotesGrid1.Rows)
             {
+                // The row's interval, read from the "interval" column before its note columns.
+                float notesintervaltemp = 0;
                 for (int i = 0; i < Columcnt; i++)
                 {
-                    float notesintervaltemp = 0;
                     string headertxt = dataNotesGrid1.Columns[i].HeaderText;
                     if (row.Cells[i].Value != null)
                     {
@@ -962,9 +969,9 @@ namespace WinFormsApp1
                 WaveStream tempaudioFile = null;
                 try
                 {
-                    // The reader is chosen by a case-sensitive ".wav" suffix. Every other file is
+                    // The reader is chosen by the ".wav" suffix, in any case. Every other file is
                     // opened as MP3.
-                    if (wavFiles[folderIndex2][index].EndsWith(".wav"))
+                    if (wavFiles[folderIndex2][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
                     {
                         tempaudioFile = new WaveFileReader(memoryStream);
                     }

@@ -46,13 +46,25 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         var g = Notes("c4x3,d4,&e4\r\n,a4\r\nb4,g4x1+f4,g4");
         Assert.Equal("c4x3,,,d4&e4,a4b4,g4x1|f4,g4", Col(g, 1, 6) + "|" + Col(g, 2, 2));
         host.Click("ExceltoNotesbtn");
-        Assert.StartsWith("c4x3,,d4&e4,a4b4,g4x1,+f4,g4,", host.Text("notestxt"));
+        // An xN cell's empty slots are left out, since ▼data makes them again from the xN.
+        Assert.StartsWith("c4x3,d4&e4,a4b4,g4x1,,+f4,g4,", host.Text("notestxt"));
         // With a cell selected the text goes in from there, each '+' part in a new column;
         // from the last row the second note gets a new row.
         Cur(g, 5, 1);
         Set("notestxt", "a4,b4+c5");
         host.Click("NotesToExcelBtn");
         Assert.Equal("c4x3,,,d4&e4,a4b4,a4,b4|c5", Col(g, 1, 7) + "|" + Col(g, 3, 1));
+        // From a column well before the last, each later part still gets a new column.
+        Cur(g, 0, 1);
+        Set("notestxt", "e5+f5+g5");
+        host.Click("NotesToExcelBtn");
+        Assert.Equal("e5|c5|f5|g5", Col(g, 1, 1) + "|" + Col(g, 3, 1) + "|" + Col(g, 4, 1) + "|" + Col(g, 5, 1));
+        // With no cell given, the notes go in below the grid's rows.
+        Set("SelColsTxt", "");
+        Set("SelRowsTxt", "");
+        Set("notestxt", "d5,e5");
+        host.Click("NotesToExcelBtn");
+        Assert.Equal("e5,,,d4&e4,a4b4,a4,b4,d5,e5", Col(g, 1, 9));
     }
 
     [Fact]
@@ -72,6 +84,12 @@ public class EditGridTests : EditBase, IClassFixture<FormHost>
         Assert.True(c[1] == c[0] && c[2] != c[0] && c[3] == c[2] && c[4] != c[2] && c[0].A == 255);
         host.Click("ExcelClearBtn");
         Assert.Equal(0, host.Ui(() => g.ColumnCount));
+        // Notes for column 2 of an empty grid: the columns up to it are made first.
+        Set("SelColsTxt", "2");
+        Set("SelRowsTxt", "0");
+        Set("notestxt", "c4,d4");
+        host.Click("NotesToExcelBtn");
+        Assert.Equal("c4,d4", Col(g, 2, 2));
     }
 
     [Fact]
@@ -220,8 +238,9 @@ public class EditSettingTests : EditBase, IClassFixture<FormHost>
         host.Click("LoadSetFromSelectBtn");
         host.WaitFor(() => Rows(set) == "|click0|click0 |click1|click1 |click2|click2 |click3|click3");
         host.Ui(() => set.Rows[1].Cells[0].Value = "kk");
+        host.Ui(() => set.Rows[2].Cells[1].Value = null);
         host.Click("ExceltoSetBtn");
-        Assert.StartsWith("click0=click0=2,0_kk=click1=2,1_", host.Text("settingtxt"));
+        Assert.StartsWith("click0=click0=2,0_kk=click1=2,1_click2==2,2_", host.Text("settingtxt"));
         Set("settingtxt", "a=b=1,2_c=d=3,4_bad=x_");
         host.Click("SettoExcelBtn");
         host.WaitFor(() => Rows(set) == "|a|b |c|d");
@@ -240,21 +259,37 @@ public class EditSettingTests : EditBase, IClassFixture<FormHost>
     public void FolderReloadAndNamesParsedFromFiles()
     {
         var dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "soundset", "zztest");
+        var two = Path.Combine(dir, "../zzz");
         Directory.CreateDirectory(dir);
+        Directory.CreateDirectory(two);
         try
         {
             foreach (var n in new[] { "bell-high", "bell-low", "Cello_A2_long", "drum 01 kick", "drum 01 snare" })
                 File.Copy(Path.Combine(dir, "../rhythm/click0.wav"), Path.Combine(dir, n + ".wav"));
+            foreach (var n in new[] { "a1", "a2" })
+                File.Copy(Path.Combine(dir, "../rhythm/click0.wav"), Path.Combine(two, n + ".wav"));
             host.Click("folderbtn");
             Pick(3, 0);
             host.Click("LoadSetFromSelectBtn");
             // A letters+digits run is the name; else the chunks files 3 and 4 share go, then the
             // first other sign. Longest names first.
             Assert.Equal("bellhigh=bellhigh=3,0_belllow=belllow=3,1_snare=snare=3,4_kick=kick=3,3_A2=A2=3,2_", host.Text("settingtxt"));
+            // Folder 4 has no file 4 and 5 to read the names from; the load after it still runs.
+            Pick(4, 0);
+            host.Click("LoadSetFromSelectBtn");
+            Set("settingtxt", "");
+            Pick(3, 0);
+            host.Click("LoadSetFromSelectBtn");
+            host.WaitFor(() => host.Text("settingtxt").StartsWith("bellhigh=bellhigh=3,0_"));
+            // A sample that is no longer a sound file is reported when picked.
+            File.WriteAllText(Path.Combine(dir, "bell-low.wav"), "not a sound");
+            Pick(3, 1);
+            host.WaitFor(() => host.Text("errortxt").Contains("RIFF"));
         }
         finally
         {
             Directory.Delete(dir, true);
+            Directory.Delete(two, true);
             host.Click("folderbtn");
         }
     }
@@ -319,6 +354,13 @@ public class EditSettingTests : EditBase, IClassFixture<FormHost>
             Assert.Equal("c1|A|A d1|F5|F5 f4|Control + F6|F6", Rows(g));
             Assert.Equal("A=c1,A F5=d1,F5 F6=f4,Control + F6", Map());
             Assert.Matches("잘못된 형식의 줄: bad line(.|\n)*키가 없는 줄: ,d4,x(.|\n)*중복된 키 'A'", host.Text("setingmsgrichTextBox"));
+
+            // The next octave's keys take the place of the last one's.
+            host.Click("shortcutclearbtn");
+            Set("octavelimittxt", "2");
+            host.Click("Key_matching_prepare_btn");
+            host.Click("Key_matching_prepare_btn");
+            Assert.Equal("12 of 12", host.Ui(() => { var keys = host.Get<TabPage>("tabPage3").Controls.Cast<Control>().Where(c => c.Name.StartsWith("setting")).ToList(); return keys.Count(k => k.Name.EndsWith("2")) + " of " + keys.Count; }));
         }
         finally
         {

@@ -76,6 +76,7 @@ namespace WinFormsApp1.Tests
 
         static void Prepare(FormHost host)
         {
+            File.WriteAllText("/tmp/grid.txt", host.Ui(() => { var g = host.Get<DataGridView>("dataNotesGrid1"); return string.Join("\n", g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.OwningColumn.HeaderText + ":" + c.Value)))) + "\nbpm=" + host.Text("bpmintervaltxt") + " sel=" + host.Text("SelColsTxt") + "," + host.Text("SelRowsTxt"); }));
             host.Ui(() => host.Get<RichTextBox>("errortxt").Text = "");
             host.Click("PrepareBtn");
             host.WaitFor(() => host.Text("errortxt").Contains("loaded count"));
@@ -97,6 +98,12 @@ namespace WinFormsApp1.Tests
         {
             using var host = new FormHost();
             var grid = host.Get<DataGridView>("dataNotesGrid1");
+            // A beat count that is no number is logged, and tagging goes on after it.
+            host.Ui(() => host.Get<TextBox>("notestxt").Text = "c4x");
+            host.Click("NotesToExcelBtn");
+            host.Click("button1");
+            host.WaitFor(() => host.Text("errortxt").Contains("Input string was not in a correct format"));
+            host.Click("ExcelClearBtn");
             Tag(host, "c4,e4,쉼표,g4x2,c5");
             bool lit = false;
             var played = Sound(() =>
@@ -134,6 +141,17 @@ namespace WinFormsApp1.Tests
             });
             Assert.True(int.Parse(host.Text("CurrentLineTxt").Split('/')[0]) < 6);
             Assert.True(played.Length < 24 * 3308, "played on after Stop");
+            // Played again on a grid of one row, the queue runs past the rows; that fails, and
+            // tagging and preparing go on.
+            host.Click("ExcelClearBtn");
+            host.Ui(() => host.Get<TextBox>("notestxt").Text = "c4");
+            host.Click("NotesToExcelBtn");
+            host.Click("PlayBtn");
+            host.WaitFor(() => host.Text("PlayBtn") == "Play");
+            Assert.Equal("2 / 1", host.Text("CurrentLineTxt"));
+            host.Click("button1");
+            host.WaitFor(() => host.Text("errortxt").Contains("setbuffer ======"));
+            Prepare(host);
         }
 
         [Fact]
@@ -225,6 +243,12 @@ namespace WinFormsApp1.Tests
                 Assert.Equal(before, Len());
                 host.WaitFor(() => host.Form.Controls.Find("_blinkBox1", false).Length == 0);
             })));
+
+            // Tagging turns the keys off while it runs, and on again after it.
+            host.Ui(() => host.Get<TabControl>("tabControl1").SelectedIndex = 0);
+            host.Click("button1");
+            host.WaitFor(() => host.Text("errortxt").Contains("setbuffer ======"));
+            host.WaitFor(() => host.Form.Controls.OfType<Button>().Where(b => b.Name.StartsWith("piano")).All(b => b.Enabled));
         }
 
         [Fact]

@@ -34,7 +34,6 @@ namespace WinFormsApp1
         private TextBox[] fileTextBoxes;
         private Stack<string> undoStack = new Stack<string>();
         List<System.Windows.Forms.Label> sequencelabels = new List<Label>();
-        System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
         private bool interupt=true;
         // One holder at a time: the scale grid and setbuffer, and one sample playing.
         private SemaphoreSlim preparesemaphore = new SemaphoreSlim(1, 1);

@@ -411,7 +411,7 @@ namespace WinFormsApp1
             }
             undoing = false;
         }
-        private async void dataNotesGrid1_CellEndEdit(object sender, DataGridViewCellCancelEventArgs e)
+        private async void dataNotesGrid1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             // Called as a cell's edit begins, so stack_undo keeps the state before the change
             if (undoing)
@@ -774,7 +774,7 @@ namespace WinFormsApp1
             string linkname = "http://search.shopping.naver.com/ns/search?query=%EC%95%BC%EB%A7%88%ED%95%98%ED%94%BC%EC%95%84%EB%85%B8";
             LinkLuancher(linkname);
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void focusbtn_Click(object sender, EventArgs e)
         {
             if (ImeContext.GetImeMode(this.Handle).ToString() == "Hangul")
             {
@@ -861,7 +861,7 @@ namespace WinFormsApp1
             }
         }
 
-        private async void button1_Click_2(object sender, EventArgs e)
+        private async void button1_Click(object sender, EventArgs e)
         {
             await Task.Run(() =>
             {

@@ -300,7 +300,7 @@ namespace WinFormsApp1
 
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void sequenceshowtogglebtn_Click(object sender, EventArgs e)
         {
             if (sequenceshowtogglebtn.Text == "Sequence Show")
             {

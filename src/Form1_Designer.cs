@@ -347,7 +347,7 @@ namespace WinFormsApp1
             button1.TabIndex = 59;
             button1.Text = "before prepare";
             button1.UseVisualStyleBackColor = true;
-            button1.Click += button1_Click_2;
+            button1.Click += button1_Click;
             // 
             // textBox1
             // 
@@ -399,7 +399,7 @@ namespace WinFormsApp1
             NotesToExcelBtn.TabIndex = 55;
             NotesToExcelBtn.Text = "▼data";
             NotesToExcelBtn.UseVisualStyleBackColor = true;
-            NotesToExcelBtn.Click += NotesToExcelBtn_Click_1;
+            NotesToExcelBtn.Click += NotesToExcelBtn_Click;
             // 
             // slicevaluetxt
             // 
@@ -517,7 +517,7 @@ namespace WinFormsApp1
             sequenceshowtogglebtn.TabIndex = 49;
             sequenceshowtogglebtn.Text = "Sequence Show";
             sequenceshowtogglebtn.UseVisualStyleBackColor = true;
-            sequenceshowtogglebtn.Click += button1_Click_1;
+            sequenceshowtogglebtn.Click += sequenceshowtogglebtn_Click;
             // 
             // progressBar1
             // 
@@ -570,7 +570,7 @@ namespace WinFormsApp1
             focusbtn.TabIndex = 42;
             focusbtn.Text = "for piano key focus";
             focusbtn.UseVisualStyleBackColor = true;
-            focusbtn.Click += button1_Click;
+            focusbtn.Click += focusbtn_Click;
             // 
             // SoundDownBtn
             // 
@@ -910,7 +910,7 @@ namespace WinFormsApp1
             dataNotesGrid1.SelectionMode = DataGridViewSelectionMode.CellSelect;
             dataNotesGrid1.Size = new Size(704, 343);
             dataNotesGrid1.TabIndex = 16;
-            dataNotesGrid1.CellBeginEdit += dataNotesGrid1_CellEndEdit;
+            dataNotesGrid1.CellBeginEdit += dataNotesGrid1_CellBeginEdit;
             dataNotesGrid1.SelectionChanged += dataNotesGrid1_SelectionChanged;
             dataNotesGrid1.Enter += dataNotesGrid1_Enter;
             dataNotesGrid1.Leave += dataNotesGrid1_Leave;

@@ -359,7 +359,7 @@ namespace WinFormsApp1
             
         }
 
-        private void NotesToExcelBtn_Click_1(object sender, EventArgs e)
+        private void NotesToExcelBtn_Click(object sender, EventArgs e)
         {
             ScaleTxttoColumnBTN_Click_Function();
             PrepareBtn.Enabled= true;

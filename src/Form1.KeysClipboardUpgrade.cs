@@ -46,7 +46,7 @@ namespace WinFormsApp1
                     Control control = controls[0];
                     if (control is Label label)
                     {
-                        if (i >= octa1 * 7 && i < (octa1 + 1) * 7 && octa1 < 7 || i >= octa * 7 && i < (octa + 1) * 7 && octa < 7)
+                        if (i >= leftocta * 7 && i < (leftocta + 1) * 7 && leftocta < 7 || i >= rightocta * 7 && i < (rightocta + 1) * 7 && rightocta < 7)
                         {
                             this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                             {
@@ -91,7 +91,7 @@ namespace WinFormsApp1
                         this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                         {
                             label.Text = shortkey1[ctrlkeyindex1];
-                            if (i >= octa * 5 && i < (octa + 1) * 5 && octa < 7 || i >= octa1 * 5 && i < (octa1 + 1) * 5 && octa1 < 7)
+                            if (i >= rightocta * 5 && i < (rightocta + 1) * 5 && rightocta < 7 || i >= leftocta * 5 && i < (leftocta + 1) * 5 && leftocta < 7)
                             {
                                 label.Text = shortkey1[ctrlkeyindex1];
                                 label.Font = new System.Drawing.Font(label.Font, FontStyle.Bold);
@@ -491,35 +491,35 @@ namespace WinFormsApp1
                     Undo();
                 }
             }
-            if ((int)e.KeyCode == 0xC0)
+            if (e.KeyCode == Keys.Oemtilde)
             {
-                if (octa1 > 0)
+                if (leftocta > 0)
                 {
-                    octa1 = octa1 - 1;
+                    leftocta = leftocta - 1;
                 }
                 shorcutrename();
             }
             else if (e.KeyCode == Keys.D1)
             {
-                if (octa1 < 8)
+                if (leftocta < 8)
                 {
-                    octa1 = octa1 + 1;
+                    leftocta = leftocta + 1;
                 }
                 shorcutrename();
             }
-            else if ((int)e.KeyCode == 0xDB)
+            else if (e.KeyCode == Keys.OemOpenBrackets)
             {
-                if (octa > 0)
+                if (rightocta > 0)
                 {
-                    octa = octa - 1;
+                    rightocta = rightocta - 1;
                 }
                 shorcutrename();
             }
-            else if ((int)e.KeyCode == 0xDD)
+            else if (e.KeyCode == Keys.OemCloseBrackets)
             {
-                if (octa < 8)
+                if (rightocta < 8)
                 {
-                    octa = octa + 1;
+                    rightocta = rightocta + 1;
                 }
                 shorcutrename();
             }
@@ -527,30 +527,30 @@ namespace WinFormsApp1
             // 매핑 테이블
             var keyMappings = new Dictionary<Keys, string>
             {
-                { Keys.Q, $"C{octa1+1}" },
-                { Keys.W, $"D{octa1+1}" },
-                { Keys.E, $"E{octa1+1}" },
-                { Keys.R, $"F{octa1+1}" },
-                { Keys.T, $"G{octa1+1}" },
-                { Keys.Y, $"A{octa1+1}" },
-                { Keys.U, $"B{octa1+1}" },
-                { Keys.D2, $"Db{octa1+1}" },
-                { Keys.D3, $"Eb{octa1+1}" },
-                { Keys.D5, $"Gb{octa1+1}" },
-                { Keys.D6, $"Ab{octa1+1}" },
-                { Keys.D7, $"Bb{octa1+1}" },
-                { Keys.V, $"C{octa+1}" },
-                { Keys.B, $"D{octa+1}" },
-                { Keys.N, $"E{octa+1}" },
-                { Keys.M, $"F{octa+1}" },
-                { Keys.Oemcomma, $"G{octa+1}" },
-                { Keys.OemPeriod, $"A{octa+1}" },
-                { Keys.OemQuestion, $"B{octa+1}" },
-                { Keys.G, $"Db{octa+1}" },
-                { Keys.H, $"Eb{octa+1}" },
-                { Keys.K, $"Gb{octa+1}" },
-                { Keys.L, $"Ab{octa+1}" },
-                { Keys.OemSemicolon, $"Bb{octa+1}" },
+                { Keys.Q, $"C{leftocta+1}" },
+                { Keys.W, $"D{leftocta+1}" },
+                { Keys.E, $"E{leftocta+1}" },
+                { Keys.R, $"F{leftocta+1}" },
+                { Keys.T, $"G{leftocta+1}" },
+                { Keys.Y, $"A{leftocta+1}" },
+                { Keys.U, $"B{leftocta+1}" },
+                { Keys.D2, $"Db{leftocta+1}" },
+                { Keys.D3, $"Eb{leftocta+1}" },
+                { Keys.D5, $"Gb{leftocta+1}" },
+                { Keys.D6, $"Ab{leftocta+1}" },
+                { Keys.D7, $"Bb{leftocta+1}" },
+                { Keys.V, $"C{rightocta+1}" },
+                { Keys.B, $"D{rightocta+1}" },
+                { Keys.N, $"E{rightocta+1}" },
+                { Keys.M, $"F{rightocta+1}" },
+                { Keys.Oemcomma, $"G{rightocta+1}" },
+                { Keys.OemPeriod, $"A{rightocta+1}" },
+                { Keys.OemQuestion, $"B{rightocta+1}" },
+                { Keys.G, $"Db{rightocta+1}" },
+                { Keys.H, $"Eb{rightocta+1}" },
+                { Keys.K, $"Gb{rightocta+1}" },
+                { Keys.L, $"Ab{rightocta+1}" },
+                { Keys.OemSemicolon, $"Bb{rightocta+1}" },
             };
             if (e.Modifiers == Keys.None && keyMappings.TryGetValue(e.KeyCode, out var buttonName))
             {

@@ -29,8 +29,8 @@ namespace WinFormsApp1
         private List<List<string>> wavFiles;
         private List<string> setbuffer = new List<string>();
         private int baseocta = 1;
-        public int octa = 2;
-        public int octa1 = 1;
+        public int rightocta = 2;
+        public int leftocta = 1;
         private TextBox[] fileTextBoxes;
         private Stack<string> undoStack = new Stack<string>();
         List<System.Windows.Forms.Label> sequencelabels = new List<Label>();

@@ -24,7 +24,7 @@ namespace WinFormsApp1
 {
     public partial class Form1 : Form
     {
-        private async void shorcutrename()
+        private async void shortcutrename()
         {
             await preparesemaphore.WaitAsync();
 
@@ -149,10 +149,10 @@ namespace WinFormsApp1
         private void COREALABEL_Click(object sender, EventArgs e)
         {
             string linkname = "http://www.updates.example/index.php?ct=bankinfo";
-            LinkLuancher(linkname);
+            LinkLauncher(linkname);
         }
 
-        private void LinkLuancher(string temp)
+        private void LinkLauncher(string temp)
         {
             try
             {
@@ -497,7 +497,7 @@ namespace WinFormsApp1
                 {
                     leftocta = leftocta - 1;
                 }
-                shorcutrename();
+                shortcutrename();
             }
             else if (e.KeyCode == Keys.D1)
             {
@@ -505,7 +505,7 @@ namespace WinFormsApp1
                 {
                     leftocta = leftocta + 1;
                 }
-                shorcutrename();
+                shortcutrename();
             }
             else if (e.KeyCode == Keys.OemOpenBrackets)
             {
@@ -513,7 +513,7 @@ namespace WinFormsApp1
                 {
                     rightocta = rightocta - 1;
                 }
-                shorcutrename();
+                shortcutrename();
             }
             else if (e.KeyCode == Keys.OemCloseBrackets)
             {
@@ -521,7 +521,7 @@ namespace WinFormsApp1
                 {
                     rightocta = rightocta + 1;
                 }
-                shorcutrename();
+                shortcutrename();
             }
 
             // 매핑 테이블
@@ -766,13 +766,13 @@ namespace WinFormsApp1
         private void SamickPianoLabel_Click(object sender, EventArgs e)
         {
             string linkname = "http://search.shopping.naver.com/ns/search?query=%EC%82%BC%EC%9D%B5%ED%94%BC%EC%95%84%EB%85%B8";
-            LinkLuancher(linkname);
+            LinkLauncher(linkname);
         }
 
         private void YamahaPianoLabel_Click(object sender, EventArgs e)
         {
             string linkname = "http://search.shopping.naver.com/ns/search?query=%EC%95%BC%EB%A7%88%ED%95%98%ED%94%BC%EC%95%84%EB%85%B8";
-            LinkLuancher(linkname);
+            LinkLauncher(linkname);
         }
         private void focusbtn_Click(object sender, EventArgs e)
         {
@@ -796,14 +796,14 @@ namespace WinFormsApp1
                 keyboardsettxt.Text = InstrumentTxt.Text.Split(',')[1];
                 if (pianowavready && InstrumentTxt.Text.Split(',')[1].Contains("piano"))
                 {
-                    await autopargescalesettingbyfilename();
+                    await autoparsescalesettingbyfilename();
                     ScaleSettingProcess();
                     NotesToExcelBtn.Enabled = true;
                     initializekeytable();
                 }
                 else
                 {
-                    await autopargescalesettingbyfilename();
+                    await autoparsescalesettingbyfilename();
                     ScaleSettingProcess();
                     NotesToExcelBtn.Enabled = true;
                     initializekeytable();
@@ -851,7 +851,7 @@ namespace WinFormsApp1
                             InstrumentTxt.Text = $"{loopsearch},{pathfactor[pathfactor.Length - 1]}";
                         });
                         preparesemaphore.Release();
-                        await autopargescalesettingbyfilename();
+                        await autoparsescalesettingbyfilename();
                         await ScaleSettingProcess();
                         await labelrename();
                         break;

@@ -30,11 +30,11 @@ namespace WinFormsApp1
         }
 
         // Keyboard pressing processing functions
-        private void Pianopressprocess(string noteposition,string octabe, int cntofplaytime,string tempsharp, int i)
+        private void Pianopressprocess(string noteposition,string octave, int cntofplaytime,string accidental, int i)
         {
-            // While interupt is set, incoming notes are dropped before any parsing, lookup or
+            // While interrupt is set, incoming notes are dropped before any parsing, lookup or
             // playback happens.
-            if (interupt) { return; }
+            if (interrupt) { return; }
 
             var playtime = int.Parse(playtimetxt.Text);
             // A note lasting several units gets a proportionally longer duration. For example, 500
@@ -49,7 +49,7 @@ namespace WinFormsApp1
             // Column 2 of the row for this note, keyed by lower-case name plus sharp plus octave,
             // holds a "folder,file" sample pair. If the note is unknown or the cell is blank, it
             // falls back to "0,0" so the parse below always gets two fields.
-            int buffernoteindex = setbuffer.IndexOf((noteposition + tempsharp + octabe).ToLower());
+            int buffernoteindex = setbuffer.IndexOf((noteposition + accidental + octave).ToLower());
             string split;
             if (buffernoteindex == -1) { split = "0,0"; }
             else if (dataSetGrid2.Rows[buffernoteindex].Cells[2].Value == null || dataSetGrid2.Rows[buffernoteindex].Cells[2].Value.ToString().Trim() == "") { split = "0,0"; }
@@ -60,12 +60,12 @@ namespace WinFormsApp1
 
 
             // Find the corresponding button
-            var buttonname = "piano" + noteposition.ToUpper() + tempsharp + octabe;
+            var buttonname = "piano" + noteposition.ToUpper() + accidental + octave;
             // Sharp keys are looked up under the flat a semitone above. For example, D with "#"
             // in octave 4 becomes button "pianoeb4", and B with "#" in octave 3 "pianoc4".
-            if (tempsharp == "#")
+            if (accidental == "#")
             {
-                Note flat = ToFlats(new Note { Letter = noteposition.ToLower(), Accidental = tempsharp, Octave = int.Parse(octabe) });
+                Note flat = ToFlats(new Note { Letter = noteposition.ToLower(), Accidental = accidental, Octave = int.Parse(octave) });
                 buttonname = "piano" + flat.Letter + flat.Accidental + flat.Octave;
 
             }
@@ -565,10 +565,10 @@ namespace WinFormsApp1
         }
         private void ReadFileToDictionary()
         {
-            string massage = "키매칭프리페어넥스트로 한옥타브씩 건반을 불러오신 다음에 쇼트컷택스트 박스에 마우스클릭함 해주시고 건반을 누르시면" +
+            string message = "키매칭프리페어넥스트로 한옥타브씩 건반을 불러오신 다음에 쇼트컷택스트 박스에 마우스클릭함 해주시고 건반을 누르시면" +
                 "키보드 누르는 값이 하나씩 배치됩니다 한옥타브 끝나면 한번 더 눌러주시고" +
                 "반복하시면 됩니다 ";
-            setingmsgrichTextBox.AppendText(massage);
+            setingmsgrichTextBox.AppendText(message);
             string filePath = "shortcut.keys";
             // The map is reset before the file check, so a missing file leaves no shortcuts
             // active.
@@ -681,9 +681,9 @@ namespace WinFormsApp1
             {
                 link = link + "&ad='" + upgrader.currentFilePath + "'";
             }
-            LinkLuancher2(link);
+            LinkLauncher2(link);
         }
-        private void LinkLuancher2(string temp)
+        private void LinkLauncher2(string temp)
         {
             try
             {

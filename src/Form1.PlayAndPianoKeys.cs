@@ -1024,7 +1024,7 @@ namespace WinFormsApp1
             {
                 preparesemaphore.Release();
             }
-            shorcutrename();
+            shortcutrename();
         }
 
 

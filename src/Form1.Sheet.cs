@@ -236,14 +236,14 @@ namespace WinFormsApp1
         /// <summary>
         /// Plays the sheet's notes from "note start index" to the end of its last note (direction
         /// 1) or back (-1) on the piano keys, one play time a row, each through Pianopressprocess
-        /// with its row. Rests and empty rows only wait. interupt is clear only while this runs, so
+        /// with its row. Rests and empty rows only wait. interrupt is clear only while this runs, so
         /// a click meanwhile sets it, which ends the walk and drops the notes still on their way.
         /// </summary>
         private async void playnotesonly(int direction)
         {
-            if (!interupt)
+            if (!interrupt)
             {
-                interupt = true;
+                interrupt = true;
                 return;
             }
             // Fewer than 20 piano buttons means Piano Make has not built the keyboard yet.
@@ -268,7 +268,7 @@ namespace WinFormsApp1
                 if (note != null) { noteatrow[direction == 1 ? row : row + note.Count - 1] = row; }
             }
 
-            interupt = false;
+            interrupt = false;
             for (int slot = direction == 1 ? start : end; slot >= start && slot <= end; slot += direction)
             {
                 if (noteatrow.TryGetValue(slot, out int row) && !sheetnote(row).Rest)
@@ -277,9 +277,9 @@ namespace WinFormsApp1
                     Pianopressprocess(key.Letter, key.Octave.ToString(), key.Count, key.Accidental, row);
                 }
                 await Task.Delay(int.Parse(playtimetxt.Text));
-                if (interupt) { break; }
+                if (interrupt) { break; }
             }
-            interupt = true;
+            interrupt = true;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace WinFormsApp1
         private TextBox[] fileTextBoxes;
         private Stack<string> undoStack = new Stack<string>();
         List<System.Windows.Forms.Label> sequencelabels = new List<Label>();
-        private bool interupt=true;
+        private bool interrupt=true;
         // One holder at a time: the scale grid and setbuffer, and one sample playing.
         private SemaphoreSlim preparesemaphore = new SemaphoreSlim(1, 1);
         private SemaphoreSlim playsemaphore = new SemaphoreSlim(1, 1);
@@ -220,7 +220,7 @@ namespace WinFormsApp1
             tabControl1.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top | AnchorStyles.Bottom;
             notestxt.Text = "e4,a4,b4,c5x3,d5,b4x3,c5,a4x6,c5,d5,e5x2,e5x2,e5x2,e5x2,e5x6,d5,e5,f5x4,b4x2,c5,d5,e5x4,a4x2,a4,b4,c5x2,c5,d5,b4x2,b4,c5,a4x4,쉼표,e4,a4,b4,c5x3,d5,b4x3,c5,a4x6,c5,d5,e5x2,e5x2,e5x2,e5x2,e5x6,d5,e5,f5x4,b4x2,c5,d5,e5x4,a4x2,a4,b4,c5x2,c5,d5,b4x2,b4,c4,a4x8,b4x2,e4x2,e5x2,d5x2,d5x2,c5x2,b4x2,a4x2,b4x2,g4x2,g5x2,f5x2,f5x2,e5x2,d5x2,c5x2,a4x4,a5x2,g5x2,g5x2,f5x2,e5x2,d5x2,b4x4,b5x2,a5x2,a5x4,e5x4,쉼표x5,e4,a4,b4,c5x3,d5,b4x3,c5,a4x6,c5,d5,e5x2,e5x2,e5x2,e5x2,e5x6,d5,e5,f5x4,b4x2,c5,d5,e5x4,a4x2,a4,b4,c5x2,c5,d5,b4x2,b4,c5,a4x8,a4x8,+쉼표x3,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,e3x2,e3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,g3x2,g3x2,g3x2,g3x2,c3x2,c3x2,c3x2,c3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,d3x2,d3x2,B3x2,B3x2,B3x2,B3x2,e3x2,e3x2,e3x2,e3x2,e3x2,e3x2,e3x4,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,d3x2,d3x2,e3x2,e3x2,a3x2,a3x2,a3x2,a3x2,a3x8";
             // Setting the trackbar fires BpmtrackBar1_ValueChanged, which fills bpmintervaltxt.
-            // playtimeprocces parses that text later in this method.
+            // playtimeprocess parses that text later in this method.
             BpmtrackBar1.Value = 250;
             NotetrackBar1.Value = 2;
             upgrader = new Upgraderoutine(this);            
@@ -249,7 +249,7 @@ namespace WinFormsApp1
             // Volume is read from the text box before the first playback; the text must parse as a
             // float.
             volume = float.Parse(volumetxt.Text);            
-            playtimeprocces();
+            playtimeprocess();
             
             ReadFileToDictionary();
             // Waits one second after setup before calling adwebload.
@@ -381,7 +381,7 @@ namespace WinFormsApp1
                     }
                 }
             }
-            await autopargescalesettingbyfilename();
+            await autoparsescalesettingbyfilename();
             ScaleSettingProcess();
             NotesToExcelBtn.Enabled = true;
             if (pianowavready==false)
@@ -595,7 +595,7 @@ namespace WinFormsApp1
         private void NotetrackBar1_ValueChanged(object sender, EventArgs e)
         {
             notevalueTxt.Text = NotetrackBar1.Value.ToString();
-            playtimeprocces();
+            playtimeprocess();
         }
         private void BpmtrackBar1_ValueChanged(object sender, EventArgs e)
         {
@@ -603,9 +603,9 @@ namespace WinFormsApp1
             // Beat interval in ms uses integer division: 250 BPM gives 60000/250 = 240, and 70 BPM
             // gives 857 with the fraction dropped.
             bpmintervaltxt.Text = (60000 / BpmtrackBar1.Value).ToString();
-            playtimeprocces();
+            playtimeprocess();
         }
-        private void playtimeprocces()
+        private void playtimeprocess()
         {
             // These controls are still null while InitializeComponent sets trackbar values and
             // fires ValueChanged, so the method returns instead of throwing.

@@ -405,7 +405,7 @@ namespace WinFormsApp1
 
         private async void LoadSetFromSelectBtn_Click(object sender, EventArgs e)
         {
-            await autopargescalesettingbyfilename();
+            await autoparsescalesettingbyfilename();
             ScaleSettingProcess();
             NotesToExcelBtn.Enabled = true;
             labelrename();
@@ -424,7 +424,7 @@ namespace WinFormsApp1
             return (index > 0) ? part.Substring(index) : part;
         }
 
-        private async Task autopargescalesettingbyfilename()
+        private async Task autoparsescalesettingbyfilename()
         {
             // The semaphore stops this method and ScaleSettingProcess from rebuilding settingtxt
             // and the set grid at the same time.

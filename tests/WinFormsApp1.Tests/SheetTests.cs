@@ -142,8 +142,8 @@ namespace WinFormsApp1.Tests
         {
             File.Delete(FormHost.SoundFile);
             host.Click(button);
-            Assert.False(host.Ui(() => host.Field<bool>("interupt")));
-            host.WaitFor(() => host.Field<bool>("interupt"));
+            Assert.False(host.Ui(() => host.Field<bool>("interrupt")));
+            host.WaitFor(() => host.Field<bool>("interrupt"));
             Thread.Sleep(600);
             return Sounded();
         }
@@ -157,7 +157,7 @@ namespace WinFormsApp1.Tests
                 host.Ui(() => host.Get<TextBox>("playtimetxt").Text = "100");
                 host.Click("playnotesonlybtn");
                 Assert.Contains("Piano Make", host.Text("errortxt"));
-                Assert.True(host.Ui(() => host.Field<bool>("interupt")));
+                Assert.True(host.Ui(() => host.Field<bool>("interrupt")));
 
                 Tab(host, "tabPage1");
                 host.Click("button2");
@@ -171,7 +171,7 @@ namespace WinFormsApp1.Tests
                 File.Delete(FormHost.SoundFile);
                 host.Click("playnotesonlybtn");
                 host.Click("playnotesonlybtn");
-                Assert.True(host.Ui(() => host.Field<bool>("interupt")));
+                Assert.True(host.Ui(() => host.Field<bool>("interrupt")));
                 Thread.Sleep(1500);
                 Assert.Equal(new[] { "e4" }, Sounded());
             }

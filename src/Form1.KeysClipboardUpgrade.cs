@@ -130,11 +130,11 @@ namespace WinFormsApp1
                     keytextindexs = "1,1".Split(',');
                     errortxt.AppendText("keyboard key tag value null \r\n");
                 }
-                int folderIndex5 = int.Parse(keytextindexs[0]);
-                int fileIndex5 = int.Parse(keytextindexs[1]);
+                int folderIndex = int.Parse(keytextindexs[0]);
+                int fileIndex = int.Parse(keytextindexs[1]);
                 this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                 {
-                    Task.Run(() => { pianoblink(key, (int)playtimefloat2, folderIndex5, fileIndex5, -1); });
+                    Task.Run(() => { pianoblink(key, (int)noteplaytime, folderIndex, fileIndex, -1); });
                 });
             }
             else

@@ -202,7 +202,7 @@ namespace WinFormsApp1
         /// This plays the sample, optionally draws the note on the staff, and flashes the key in
         /// the highlight colour for about half the note length.
         /// </summary>
-        private async void pianoblink(Control blinkcntrl, int playtime, int folderIndex10, int fileIndex10, int i)
+        private async void pianoblink(Control blinkcntrl, int playtime, int folderIndex, int fileIndex, int i)
         {
 
             // Play sound
@@ -210,7 +210,7 @@ namespace WinFormsApp1
             {
                 // Playback gets its own thread so the sample does not delay the staff drawing or
                 // the key flash.
-                new Thread(() => PlayWav2(folderIndex10, fileIndex10, playtime)).Start();
+                new Thread(() => PlayWav2(folderIndex, fileIndex, playtime)).Start();
 
                 // i == -1 means there is no note index. In that case both staff drawing and the
                 // timing measurement are skipped.

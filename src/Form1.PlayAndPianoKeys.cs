@@ -421,10 +421,10 @@ namespace WinFormsApp1
         /// Duration is count × the play time field; for example "c4x2" with play time 250 gives
         /// "…,500".
         /// </summary>
-        private List<string> convertindexing(string[] buffer2)
+        private List<string> convertindexing(string[] notetokens)
         {
-            List<string> buffer3 = new List<string>();
-            buffer3.Clear();
+            List<string> indexes = new List<string>();
+            indexes.Clear();
             int playtime = 0;
             this.Invoke((MethodInvoker)(() =>
             {
@@ -434,7 +434,7 @@ namespace WinFormsApp1
             }));
 
 
-            foreach (string item in buffer2)
+            foreach (string item in notetokens)
             {
 
                 if (item == null)
@@ -451,7 +451,7 @@ namespace WinFormsApp1
                 // Rest tokens become "0,0" followed by the duration, with no sample lookup.
                 if (n.Contains("쉼표") || n.Contains("0,0"))
                 {
-                    buffer3.Add("0,0" + notemap);
+                    indexes.Add("0,0" + notemap);
                     continue;
                 }
 
@@ -461,12 +461,12 @@ namespace WinFormsApp1
                 // setbuffer is dropped.
                 if (index > 0)
                 {
-                    buffer3.Add(dataSetGrid2.Rows[index].Cells[2].Value.ToString() + notemap);
+                    indexes.Add(dataSetGrid2.Rows[index].Cells[2].Value.ToString() + notemap);
 
                 }
             }
 
-            return buffer3;
+            return indexes;
         }
 
         /// <summary>

@@ -46,12 +46,12 @@ namespace WinFormsApp1
         private int currentRadioIndex = 0;
         private System.Timers.Timer timer;
         private TimeSpan lastElapsedTime;
-        private int folderIndex5 = 0;
-        private int fileIndex5 = 0;
-        private int folderIndex6 = 0;
-        private int fileIndex6 = 0;
-        private float playtimefloat = 0;
-        private float playtimefloat2 = 0;
+        private int beatFolderIndex = 0;
+        private int beatFileIndex = 0;
+        private int firstBeatFolderIndex = 0;
+        private int firstBeatFileIndex = 0;
+        private float beatplaytime = 0;
+        private float noteplaytime = 0;
         bool undoing = false;
         public System.Windows.Forms.Label progresslabel;
         int lastelapsed = 0;
@@ -345,8 +345,8 @@ namespace WinFormsApp1
                     // as ready only with more than 30 files.
                     if (Path.GetFullPath(dir).ToString().ToLower().Contains("piano"))
                     {
-                        int fileCount2 = Directory.GetFiles(dir).Count();
-                        if (fileCount2>30)
+                        int pianofilecount = Directory.GetFiles(dir).Count();
+                        if (pianofilecount>30)
                            pianowavready = true;
                         else
                             pianowavready = false;
@@ -366,16 +366,16 @@ namespace WinFormsApp1
                     // Preselects the first child of the root and, if it has more than 7 entries,
                     // its eighth entry. Changing SelectedNode fires wavtree_AfterSelect, which may
                     // play that sample.
-                    TreeNode node2 = rootNode.Nodes.Count > 0 ? rootNode.Nodes[0] : null;
-                    if (node2 != null)
+                    TreeNode firstfolder = rootNode.Nodes.Count > 0 ? rootNode.Nodes[0] : null;
+                    if (firstfolder != null)
                     {
-                        wavtree.SelectedNode = node2;
-                        if (node2.Nodes.Count > 7)
+                        wavtree.SelectedNode = firstfolder;
+                        if (firstfolder.Nodes.Count > 7)
                         {
-                            TreeNode node22 = node2.Nodes[7];
-                            if (node22 != null)
+                            TreeNode eighthfile = firstfolder.Nodes[7];
+                            if (eighthfile != null)
                             {
-                                wavtree.SelectedNode= node22;
+                                wavtree.SelectedNode= eighthfile;
                             }
                         }
                     }
@@ -485,33 +485,33 @@ namespace WinFormsApp1
                             fileIndex = currentNodeTag2.Index;
                         }
 
-                        int folderIndex2 = 0;
+                        int folderIndex = 0;
 
                         FolderInfo parentNodeTag = parentNode.Tag as FolderInfo;
                         if (parentNodeTag != null)
                         {
-                            folderIndex2 = parentNodeTag.Index;
+                            folderIndex = parentNodeTag.Index;
                         }
                         
-                        wavindextxt.Text = $"{folderIndex2},{fileIndex}";
-                        string tmp = "";
+                        wavindextxt.Text = $"{folderIndex},{fileIndex}";
+                        string parentPath = "";
                         FolderInfo parentNodeTag2 = parentNode.Tag as FolderInfo;
                         if (parentNodeTag2 != null)
                         {
-                            tmp = parentNodeTag2.FolderPath;
+                            parentPath = parentNodeTag2.FolderPath;
                         }
 
                         // The instrument name is the last segment of the parent folder path.
-                        string[] tmp2 = tmp.Split('\\', '/');
-                        InstrumentTxt.Text = $"{folderIndex2},{tmp2[tmp2.Length - 1]}";
+                        string[] pathparts = parentPath.Split('\\', '/');
+                        InstrumentTxt.Text = $"{folderIndex},{pathparts[pathparts.Length - 1]}";
                         float playtime = float.Parse(playtimetxt.Text);
                         // Playback is started off the UI thread so the tree stays responsive.
-                        Task.Run(() => PlayWav(folderIndex2, fileIndex, playtime));
+                        Task.Run(() => PlayWav(folderIndex, fileIndex, playtime));
                     }
                 }
             }
         }
-        private async void PlayWav2(int folderIndex2, int index, float playTimeMs)
+        private async void PlayWav2(int folderIndex, int index, float playTimeMs)
         {
             // The semaphore lets only one sample play at a time. It is released in finally so a
             // failure cannot block later playback.
@@ -519,17 +519,17 @@ namespace WinFormsApp1
 
             try
             {
-                if (folderIndex2 < wavFiles.Count && index < wavFiles[folderIndex2].Count)
+                if (folderIndex < wavFiles.Count && index < wavFiles[folderIndex].Count)
                 {
                     try
                     {
                         // The whole file is read into memory, so the reader works on the in-memory
                         // copy rather than on the file. A file that cannot be read or decoded is
                         // reported below.
-                        MemoryStream memoryStream = CopyToMemoryStream(wavFiles[folderIndex2][index]);
+                        MemoryStream memoryStream = CopyToMemoryStream(wavFiles[folderIndex][index]);
 
                         WaveStream waveStream = null;
-                        if (!wavFiles[folderIndex2][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
+                        if (!wavFiles[folderIndex][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
                         {
                             waveStream = new Mp3FileReader(memoryStream);
                         }
@@ -549,7 +549,7 @@ namespace WinFormsApp1
                             await Task.Delay((int)playTimeMs);
                             waveOut.Stop();
                         }
-                        RecordProcess(folderIndex2 + "," + index);
+                        RecordProcess(folderIndex + "," + index);
                     }
                     catch (Exception ex)
                     {
@@ -569,21 +569,21 @@ namespace WinFormsApp1
             }
         }
 
-        private async Task PlayWav(int folderIndex2, int index, float playTimeMs)
+        private async Task PlayWav(int folderIndex, int index, float playTimeMs)
         {
-            var paly = wavFiles[folderIndex2][index];
+            var paly = wavFiles[folderIndex][index];
             // PlayWav2 is async void and returns to the thread at its first await. Join therefore
             // waits only for that point, not for playback to finish.
-            Thread thread1 = new Thread(() => PlayWav2(folderIndex2, index, playTimeMs));
-            thread1.Start();
-            thread1.Join();
+            Thread thread = new Thread(() => PlayWav2(folderIndex, index, playTimeMs));
+            thread.Start();
+            thread.Join();
             // The delay keeps this task running for the note length after the thread returns.
             await Task.Delay((int)playTimeMs);
 
-            if (thread1!=null)
-            if (thread1.IsAlive)
+            if (thread!=null)
+            if (thread.IsAlive)
             {
-              thread1.Abort(); 
+              thread.Abort(); 
             }
             
         }
@@ -618,7 +618,7 @@ namespace WinFormsApp1
             // arithmetic. At 250 BPM the interval is 240, so note value 2 gives 240*4/2 = 480 ms
             // and note value 8 gives 120 ms.
             playtimetxt.Text = (int.Parse(bpmintervaltxt.Text)*4/NotetrackBar1.Value).ToString();
-            playtimefloat2 = float.Parse(playtimetxt.Text.ToString());
+            noteplaytime = float.Parse(playtimetxt.Text.ToString());
         }
 
 
@@ -743,11 +743,11 @@ namespace WinFormsApp1
                     // Both metronome text boxes must hold "folderIndex,fileIndex" as shown in
                     // wavindextxt. A missing comma or a non-number throws and lands in the catch
                     // below.
-                    folderIndex5 = int.Parse(metronometxt1.Text.Split(',')[0]);
-                    fileIndex5 = int.Parse(metronometxt1.Text.Split(',')[1]);
-                    folderIndex6 = int.Parse(metronometxt2.Text.Split(',')[0]);
-                    fileIndex6 = int.Parse(metronometxt2.Text.Split(',')[1]);
-                    playtimefloat = float.Parse(bpmintervaltxt.Text);
+                    beatFolderIndex = int.Parse(metronometxt1.Text.Split(',')[0]);
+                    beatFileIndex = int.Parse(metronometxt1.Text.Split(',')[1]);
+                    firstBeatFolderIndex = int.Parse(metronometxt2.Text.Split(',')[0]);
+                    firstBeatFileIndex = int.Parse(metronometxt2.Text.Split(',')[1]);
+                    beatplaytime = float.Parse(bpmintervaltxt.Text);
 
 
                     if (lastElapsedTime != null)
@@ -794,11 +794,11 @@ namespace WinFormsApp1
                 // other beat plays the one in metronometxt1.
                 if (currentRadioIndex > 0)
                 {
-                    Task.Run(() => PlayWav(folderIndex5, fileIndex5, playtimefloat));
+                    Task.Run(() => PlayWav(beatFolderIndex, beatFileIndex, beatplaytime));
                 }
                 else
                 {
-                    Task.Run(() => PlayWav(folderIndex6, fileIndex6, playtimefloat));
+                    Task.Run(() => PlayWav(firstBeatFolderIndex, firstBeatFileIndex, beatplaytime));
                 };
             }
             

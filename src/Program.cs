@@ -13,25 +13,25 @@ namespace WinFormsApp1
 {
     public partial class Form1 : Form
     {
-        private void initializingGrid(DataGridView temp, string header)
+        private void initializingGrid(DataGridView grid, string header)
         {
             if(header == "none")
             {
                 header = "interval";
             }
            
-            temp.RowHeadersWidth = 70;
-            bool temp1 = false;
+            grid.RowHeadersWidth = 70;
+            bool found = false;
             // The interval column is added only once, matched by header text.
-            foreach (DataGridViewTextBoxColumn item in temp.Columns)
+            foreach (DataGridViewTextBoxColumn item in grid.Columns)
             {
                 if (item.HeaderText.ToString() == header)
                 {
-                    temp1 = true;
+                    found = true;
                     break;
                 }
             }
-            if (!temp1)
+            if (!found)
             {
                 // Создание экземпляра DataGridViewTextBoxColumn
                 DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
@@ -44,12 +44,12 @@ namespace WinFormsApp1
                 column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter; // 가운데 정렬
 
                 // Добавление столбца к DataGridView
-                temp.Columns.Add(column);
+                grid.Columns.Add(column);
             }
 
 
         }
-        private void GridAddColumn(DataGridView temp, string header)
+        private void GridAddColumn(DataGridView grid, string header)
         {
             DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
 
@@ -62,18 +62,18 @@ namespace WinFormsApp1
                     header = InstrumentTxt.Text.Split(',')[1].Trim();
                 }
                 // Установка свойств столбца
-                column.Name = $"Values[{temp.Columns.Count}]";
+                column.Name = $"Values[{grid.Columns.Count}]";
                 column.HeaderText = header;
-                column.DataPropertyName = $"Values[{temp.Columns.Count}]"; // Привязка данных о значении
+                column.DataPropertyName = $"Values[{grid.Columns.Count}]"; // Привязка данных о значении
                 column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter; // 가운데 정렬
                 // This is the index of the new column, set before it is added.
-                SelColsTxt.Text = temp.Columns.Count.ToString();
+                SelColsTxt.Text = grid.Columns.Count.ToString();
                 // Добавление столбца к DataGridView
-                temp.Columns.Add(column);
+                grid.Columns.Add(column);
             }
             
             // Sorting is turned off so that reordering rows cannot break the note order.
-            foreach (DataGridViewTextBoxColumn col in temp.Columns)
+            foreach (DataGridViewTextBoxColumn col in grid.Columns)
             {
                 col.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
@@ -958,20 +958,20 @@ namespace WinFormsApp1
             }
             this.Invoke(new MethodInvoker(() => { errortxt.AppendText("loaded count : " + playbackList.Count.ToString() + "\r\n"); }));
         }
-        private WaveOutEvent PrepareAudio(int folderIndex2, int index, out MemoryStream memoryStream)
+        private WaveOutEvent PrepareAudio(int folderIndex, int index, out MemoryStream memoryStream)
         {
             memoryStream = null;
             WaveOutEvent audioFilePlayer = null;
             // When either index is out of range, both the player and the out stream stay null.
-            if (folderIndex2 < wavFiles.Count&&index < wavFiles[folderIndex2].Count)
+            if (folderIndex < wavFiles.Count&&index < wavFiles[folderIndex].Count)
             {
-                memoryStream = CopyToMemoryStream(wavFiles[folderIndex2][index]);
+                memoryStream = CopyToMemoryStream(wavFiles[folderIndex][index]);
                 WaveStream tempaudioFile = null;
                 try
                 {
                     // The reader is chosen by the ".wav" suffix, in any case. Every other file is
                     // opened as MP3.
-                    if (wavFiles[folderIndex2][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
+                    if (wavFiles[folderIndex][index].EndsWith(".wav", StringComparison.OrdinalIgnoreCase))
                     {
                         tempaudioFile = new WaveFileReader(memoryStream);
                     }

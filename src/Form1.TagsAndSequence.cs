@@ -60,12 +60,12 @@ namespace WinFormsApp1
                     {
                         // These rows are read and their Tags written from whatever thread resumed
                         // after the await. This is not marshalled through Invoke.
-                        foreach (DataGridViewRow row2 in dataNotesGrid1.Rows)
+                        foreach (DataGridViewRow row in dataNotesGrid1.Rows)
                         {
                             List<string> notesbeat = new List<string>();
                             // An empty or null cell is treated as a rest, using the same "0,0"
                             // form that the lookup below recognises.
-                            if (row2.Cells[cols].Value == null || row2.Cells[cols].Value.ToString().Trim() == "")
+                            if (row.Cells[cols].Value == null || row.Cells[cols].Value.ToString().Trim() == "")
                             {
                                 notesbeat.Add("0,0");
                             }
@@ -73,28 +73,28 @@ namespace WinFormsApp1
                             {
                                 // '&' separates several notes in one cell. Each part is tagged in
                                 // turn, so only the last part's Tag remains on the cell.
-                                notesbeat.AddRange(row2.Cells[cols].Value.ToString().ToLower().Split('&'));
+                                notesbeat.AddRange(row.Cells[cols].Value.ToString().ToLower().Split('&'));
                             }
 
 
-                            foreach (string temps in notesbeat)
+                            foreach (string notepart in notesbeat)
                             {
 
 
                                 // A part has the form "note" or "notexN", where N is the number of
                                 // beats. For example, "c4x2" with a base play time of 250 gives a
                                 // duration of 500.
-                                string notes = temps.Split('x')[0].ToLower();
+                                string notes = notepart.Split('x')[0].ToLower();
 
                                 if (notes != null && notes.Trim() != "")
                                 {
                                     int beatcount = 1;
-                                    if (temps.Contains('x'))
+                                    if (notepart.Contains('x'))
                                     {
                                         // int.Parse throws if the text after 'x' is not a number.
                                         // The error is logged, and the finally block still
                                         // re-enables the buttons and reloads the folder.
-                                        beatcount = int.Parse(temps.Split('x')[1]);
+                                        beatcount = int.Parse(notepart.Split('x')[1]);
 
                                     }
 
@@ -113,21 +113,21 @@ namespace WinFormsApp1
                                         if (idx == -1 || notes.Trim() == "쉼표" || notes.Trim().Contains("0,0"))
                                         {
 
-                                            row2.Cells[cols].Tag = $"0,0,{beatcount * baseplaytime}";
+                                            row.Cells[cols].Tag = $"0,0,{beatcount * baseplaytime}";
                                         }
                                         else
                                         {
                                             // Column 2 of the matching dataSetGrid2 row holds the
                                             // sound entry. Its text is joined with the duration by
                                             // a comma.
-                                            row2.Cells[cols].Tag = dataSetGrid2.Rows[idx].Cells[2].Value.ToString() + "," + (beatcount * baseplaytime).ToString();
+                                            row.Cells[cols].Tag = dataSetGrid2.Rows[idx].Cells[2].Value.ToString() + "," + (beatcount * baseplaytime).ToString();
 
                                         }
 
                                     }
                                     else
                                     {
-                                        row2.Cells[cols].Tag = dataSetGrid2.Rows[idx].Cells[2].Value.ToString() + "," + (beatcount * baseplaytime).ToString();
+                                        row.Cells[cols].Tag = dataSetGrid2.Rows[idx].Cells[2].Value.ToString() + "," + (beatcount * baseplaytime).ToString();
 
                                     }
                                 }
@@ -246,16 +246,16 @@ namespace WinFormsApp1
         /// enabled ones, true enables the disabled ones. The callers set PlayBtn and PrepareBtn
         /// explicitly.
         /// </summary>
-        private async Task buttonEnable(bool ttt)
+        private async Task buttonEnable(bool enabled)
         {
-            var controlss = Controls.OfType<Button>().Where(t => t.Enabled != ttt).ToArray();
-            foreach (var temp in controlss)
+            var buttons = Controls.OfType<Button>().Where(t => t.Enabled != enabled).ToArray();
+            foreach (var button in buttons)
 
-                if (temp != null)
+                if (button != null)
                 {
                     this.Invoke((MethodInvoker)async delegate
                     {
-                        temp.Enabled = ttt;
+                        button.Enabled = enabled;
                     });
                 }
         }
@@ -448,32 +448,32 @@ namespace WinFormsApp1
 
             // Margin is used as a fallback position. It is replaced by the label's real location
             // whenever Left is greater than 0.
-            Point txtlocal1 = new Point(startLabel.Margin.Left + startLabel.Width / 2, startLabel.Margin.Top + startLabel.Height / 2);
-            Point txtlocal2 = new Point(endLabel.Margin.Left + endLabel.Width / 2, endLabel.Margin.Top + endLabel.Height / 2);
+            Point startcenter = new Point(startLabel.Margin.Left + startLabel.Width / 2, startLabel.Margin.Top + startLabel.Height / 2);
+            Point endcenter = new Point(endLabel.Margin.Left + endLabel.Width / 2, endLabel.Margin.Top + endLabel.Height / 2);
             if (startLabel.Left > 0)
             {
 
-                txtlocal1 = new Point(startLabel.Left + startLabel.Width / 2, startLabel.Top + startLabel.Height / 2);
+                startcenter = new Point(startLabel.Left + startLabel.Width / 2, startLabel.Top + startLabel.Height / 2);
             }
             if (endLabel.Left > 0)
             {
-                txtlocal2 = new Point(endLabel.Left + endLabel.Width / 2, endLabel.Top + endLabel.Height / 2);
+                endcenter = new Point(endLabel.Left + endLabel.Width / 2, endLabel.Top + endLabel.Height / 2);
             }
 
 
             int arrowHeadLength = 10; // Length of the arrowhead
             // This is the angle of the start-to-end direction in degrees. The unrotated head
             // points along +X, so rotating it by this angle lines it up with the arrow.
-            double angle = Math.Atan2(txtlocal2.Y - txtlocal1.Y, txtlocal2.X - txtlocal1.X) * 180 / Math.PI; // Calculate angle between points
+            double angle = Math.Atan2(endcenter.Y - startcenter.Y, endcenter.X - startcenter.X) * 180 / Math.PI; // Calculate angle between points
 
             // Calculate points for the arrowhead
-            Point arrowHeadPoint1 = RotatePoint(new Point(txtlocal2.X - arrowHeadLength, txtlocal2.Y + arrowHeadLength / 2), txtlocal2, angle);
-            Point arrowHeadPoint2 = RotatePoint(new Point(txtlocal2.X - arrowHeadLength, txtlocal2.Y - arrowHeadLength / 2), txtlocal2, angle);
+            Point arrowHeadPoint1 = RotatePoint(new Point(endcenter.X - arrowHeadLength, endcenter.Y + arrowHeadLength / 2), endcenter, angle);
+            Point arrowHeadPoint2 = RotatePoint(new Point(endcenter.X - arrowHeadLength, endcenter.Y - arrowHeadLength / 2), endcenter, angle);
 
 
 
-            DrawReversibleLineOnTop(txtlocal2, arrowHeadPoint1);
-            DrawReversibleLineOnTop(txtlocal2, arrowHeadPoint2);
+            DrawReversibleLineOnTop(endcenter, arrowHeadPoint1);
+            DrawReversibleLineOnTop(endcenter, arrowHeadPoint2);
             DrawReversibleLineOnTop(arrowHeadPoint1, arrowHeadPoint2);
         }
         /// <summary>
@@ -534,18 +534,18 @@ namespace WinFormsApp1
         private void DrawArrow(Label startLabel, Label endLabel)
         {
             // Calculate arrow start point at the center of startLabel
-            Point txtlocal1 = new Point(startLabel.Margin.Left + startLabel.Width / 2, startLabel.Margin.Top + startLabel.Height / 2);
-            Point txtlocal2 = new Point(endLabel.Margin.Left + endLabel.Width / 2, endLabel.Margin.Top + endLabel.Height / 2);
+            Point startcenter = new Point(startLabel.Margin.Left + startLabel.Width / 2, startLabel.Margin.Top + startLabel.Height / 2);
+            Point endcenter = new Point(endLabel.Margin.Left + endLabel.Width / 2, endLabel.Margin.Top + endLabel.Height / 2);
             if (startLabel.Left > 0)
             {
 
-                txtlocal1 = new Point(startLabel.Left + startLabel.Width / 2, startLabel.Top + startLabel.Height / 2);
+                startcenter = new Point(startLabel.Left + startLabel.Width / 2, startLabel.Top + startLabel.Height / 2);
             }
             if (endLabel.Left > 0)
             {
-                txtlocal2 = new Point(endLabel.Left + endLabel.Width / 2, endLabel.Top + endLabel.Height / 2);
+                endcenter = new Point(endLabel.Left + endLabel.Width / 2, endLabel.Top + endLabel.Height / 2);
             }
-            DrawReversibleLineOnTop(txtlocal1, txtlocal2);
+            DrawReversibleLineOnTop(startcenter, endcenter);
         }
 
         private void slicebtn_Click(object sender, EventArgs e)
@@ -616,31 +616,31 @@ namespace WinFormsApp1
 
                 if (datanote1_2.SelectedCells.Count > 0)
                 {
-                    int tt1 = datanote1_2.SelectedCells[0].ColumnIndex;
+                    int colindex = datanote1_2.SelectedCells[0].ColumnIndex;
 
                     foreach (DataGridViewRow row in datanote1_2.Rows)
                     {
-                        if (tt1 <= row.Cells.Count)
+                        if (colindex <= row.Cells.Count)
                         {
-                            // The condition allows tt1 == Count, which would be out of range. In
-                            // practice tt1 comes from a selected cell, so it is always smaller
-                            // than Count.
-                            row.Cells[tt1].Value = "";
+                            // The condition allows colindex == Count, which would be out of range.
+                            // In practice colindex comes from a selected cell, so it is always
+                            // smaller than Count.
+                            row.Cells[colindex].Value = "";
 
                         }
 
                     }
 
-                    datanote1_2.Columns.RemoveAt(tt1);
+                    datanote1_2.Columns.RemoveAt(colindex);
                     datanote1_2.Refresh();
 
                     // After the removal, columns are renamed "value[i]" so that the names stay
                     // contiguous from 0.
                     int index = 0;
-                    foreach (DataGridViewColumn row in datanote1_2.Columns)
+                    foreach (DataGridViewColumn column in datanote1_2.Columns)
                     {
-                        row.Name = "value[" + index.ToString() + "]";
-                        row.DataPropertyName = "value[" + index.ToString() + "]";
+                        column.Name = "value[" + index.ToString() + "]";
+                        column.DataPropertyName = "value[" + index.ToString() + "]";
                         index++;
                     }
                 }

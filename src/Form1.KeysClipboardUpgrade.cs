@@ -28,9 +28,9 @@ namespace WinFormsApp1
         {
             await preparesemaphore.WaitAsync();
 
-            int ctrlkeyindex1 = 0;
-            string[] shortkey1 = new string[10] { "2", "3", "5", "6", "7", "G", "H", "K", "L", ";" };
-            string[] shortkey2 = new string[14] { "Q", "W", "E", "R", "T", "Y", "U", "V", "B", "N", "M", ",", ".", "/" };
+            int ctrlkeyindex = 0;
+            string[] blackshortkeys = new string[10] { "2", "3", "5", "6", "7", "G", "H", "K", "L", ";" };
+            string[] whiteshortkeys = new string[14] { "Q", "W", "E", "R", "T", "Y", "U", "V", "B", "N", "M", ",", ".", "/" };
 
             // Find all labels
             string searchTerm = "pianoshorts";
@@ -50,14 +50,14 @@ namespace WinFormsApp1
                         {
                             this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                             {
-                                label.Text = shortkey2[ctrlkeyindex1];
+                                label.Text = whiteshortkeys[ctrlkeyindex];
                                 label.Font = new System.Drawing.Font(label.Font, FontStyle.Bold);
                                 label.BackColor = System.Drawing.Color.Yellow;
                             });
-                            ctrlkeyindex1++;
-                            if (ctrlkeyindex1 > shortkey2.Length)
+                            ctrlkeyindex++;
+                            if (ctrlkeyindex > whiteshortkeys.Length)
                             {
-                                ctrlkeyindex1 = 0;
+                                ctrlkeyindex = 0;
                             }
                         }
                         else
@@ -78,7 +78,7 @@ namespace WinFormsApp1
             searchTerm = "pianoblack";
             Label[] blackLabels = this.Controls.OfType<Label>().Where(label => label.Name.Contains(searchTerm)).ToArray();
             int blacklabelsCount = blackLabels.Length;
-            ctrlkeyindex1 = 0;
+            ctrlkeyindex = 0;
             for (int i = 0; i < blacklabelsCount; i++)
             {
                 string controlName = $"pianoblack{i}";
@@ -90,16 +90,16 @@ namespace WinFormsApp1
                     {
                         this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
                         {
-                            label.Text = shortkey1[ctrlkeyindex1];
+                            label.Text = blackshortkeys[ctrlkeyindex];
                             if (i >= rightocta * 5 && i < (rightocta + 1) * 5 && rightocta < 7 || i >= leftocta * 5 && i < (leftocta + 1) * 5 && leftocta < 7)
                             {
-                                label.Text = shortkey1[ctrlkeyindex1];
+                                label.Text = blackshortkeys[ctrlkeyindex];
                                 label.Font = new System.Drawing.Font(label.Font, FontStyle.Bold);
                                 label.BackColor = System.Drawing.Color.Yellow;
-                                ctrlkeyindex1++;
-                                if (ctrlkeyindex1 > shortkey1.Length - 1)
+                                ctrlkeyindex++;
+                                if (ctrlkeyindex > blackshortkeys.Length - 1)
                                 {
-                                    ctrlkeyindex1 = 0;
+                                    ctrlkeyindex = 0;
                                 }
                             }
                             else
@@ -184,26 +184,26 @@ namespace WinFormsApp1
                 List<string> notesvalues = GetNoteValuesFromClipBoard(tmpClipboardtxt, clipcols);
                 int notecounts = notesvalues.Count;
                 int droprow = int.Parse(SelRowsTxt.Text);
-                int rowstoselect = int.Parse(SelColsTxt.Text) + clipcols;
-                int nn = 0;
-                errortxt.Text = (rowstoselect + clipcols).ToString();
-                while (rowstoselect > dataNotesGrid1.ColumnCount - 1)
+                int pastecol = int.Parse(SelColsTxt.Text) + clipcols;
+                int rowindex = 0;
+                errortxt.Text = (pastecol + clipcols).ToString();
+                while (pastecol > dataNotesGrid1.ColumnCount - 1)
                 {
                     GridAddColumn(dataNotesGrid1, "none");
                 }
                 if (droprow + notesvalues.Count >= dataNotesGrid1.RowCount)
                 {
-                    ModAddindex(notecounts, droprow, rowstoselect);
+                    ModAddindex(notecounts, droprow, pastecol);
                 }
                 dataNotesGrid1.Refresh();
                 foreach (DataGridViewRow row in dataNotesGrid1.Rows)
                 {
                     // 조건에 따라 셀 값 변경
-                    if (nn >= droprow && nn < notecounts + droprow)
+                    if (rowindex >= droprow && rowindex < notecounts + droprow)
                     {
-                        row.Cells[rowstoselect].Value = notesvalues[nn - droprow];
+                        row.Cells[pastecol].Value = notesvalues[rowindex - droprow];
                     }
-                    nn++;
+                    rowindex++;
                 }
             }
             dataNotesGrid1.Refresh();
@@ -569,35 +569,35 @@ namespace WinFormsApp1
             {
                 keyToButtonNameKeyboard = new Dictionary<Keys, string>();
             }
-            if (keyToButtonNameKeyboard.TryGetValue(e.KeyCode, out var mappedMappingssKey))
+            if (keyToButtonNameKeyboard.TryGetValue(e.KeyCode, out var mappedKey))
             {
-                var tmp = mappedMappingssKey.Split(',');
-                string notes = tmp[0].ToLower();
-                string vn = tmp[1].ToLower();
+                var parts = mappedKey.Split(',');
+                string notes = parts[0].ToLower();
+                string keytext = parts[1].ToLower();
                 int keymodifiercount = 0;
                 int holdkeymodifiercount = 0;
 
-                if (vn.Contains("control"))
+                if (keytext.Contains("control"))
                 {
                     keymodifiercount++;
                 }
-                if (vn.Contains("shift"))
+                if (keytext.Contains("shift"))
                 {
                     keymodifiercount++;
                 }
-                if (vn.Contains("alt"))
+                if (keytext.Contains("alt"))
                 {
                     keymodifiercount++;
                 }
-                if (vn.Contains("control") && e.Control)
+                if (keytext.Contains("control") && e.Control)
                 {
                     holdkeymodifiercount++;
                 }
-                if (vn.Contains("shift") && e.Shift)
+                if (keytext.Contains("shift") && e.Shift)
                 {
                     holdkeymodifiercount++;
                 }
-                if (vn.Contains("alt") && e.Alt)
+                if (keytext.Contains("alt") && e.Alt)
                 {
                     holdkeymodifiercount++;
                 }
@@ -629,11 +629,11 @@ namespace WinFormsApp1
                 URLpromaker = upgrader.updateserver + "upgrader.php?program=" + progname;
                 result = wc.DownloadString(URLpromaker);
                 byte[] base64EncodedBytes = Convert.FromBase64String(result);
-                string labelscoretxt = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
-                errortxt.AppendText("version : " + labelscoretxt + "\r\n");
+                string serverdatetxt = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
+                errortxt.AppendText("version : " + serverdatetxt + "\r\n");
 
                 // 버전 정보 파싱
-                DateTime serverDate = DateTime.ParseExact(labelscoretxt, "yyyyMMdd", null);
+                DateTime serverDate = DateTime.ParseExact(serverdatetxt, "yyyyMMdd", null);
                 // 현재 실행 중인 파일의 경로
                 currentFilePath = upgrader.currentFilePath;
                 if (soundset)
@@ -648,13 +648,13 @@ namespace WinFormsApp1
                 // serverdate와 fileCreationTime을 비교합니다.
                 errortxt.AppendText("System.DateTime.Now :" + System.DateTime.Now.ToString() + "\r\n");
                 errortxt.AppendText("currentTime : " + currentTimetxt + "\r\n");
-                errortxt.AppendText("serverDate : " + labelscoretxt + "\r\n");
-                if (int.Parse(currentTimetxt) < int.Parse(labelscoretxt))
+                errortxt.AppendText("serverDate : " + serverdatetxt + "\r\n");
+                if (int.Parse(currentTimetxt) < int.Parse(serverdatetxt))
                 {
                     errortxt.AppendText("서버파일이 최신입니다. \r\n");
                     // 사용자에게 업그레이드 여부를 묻는 대화 상자 표시
-                    DialogResult result2 = System.Windows.Forms.MessageBox.Show("서버파일이 최신입니다 업그레이드 하시겠습니까?", "업그레이드 알림", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
-                    if (result2 == System.Windows.Forms.DialogResult.Yes)
+                    DialogResult answer = System.Windows.Forms.MessageBox.Show("서버파일이 최신입니다 업그레이드 하시겠습니까?", "업그레이드 알림", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
+                    if (answer == System.Windows.Forms.DialogResult.Yes)
                     {
                         bool upgraded = false;
                         await Task.Run(() =>
@@ -664,19 +664,19 @@ namespace WinFormsApp1
                                 // 업그레이드된 파일 다운로드 및 덮어쓰기
                                 URLpromaker = upgrader.updateserver + "upgrader.php?program=" + progname + "&upgrade=upgradenow";
                                 result = wc.DownloadString(URLpromaker);
-                                byte[] upraderoutine = Convert.FromBase64String(result);
-                                string extention = Path.GetExtension(currentFilePath);
-                                string tmpfilenameold = currentFilePath.Replace(extention, ".exe"); // 이전 파일 이름 ( 윈도우 파일명 )
-                                string tmpfilenameNew = currentFilePath.Replace(extention, "_b.exe");  // 새로 만들 파일 이름 ( 윈폼 파일명 )
+                                byte[] newfile = Convert.FromBase64String(result);
+                                string extension = Path.GetExtension(currentFilePath);
+                                string programfile = currentFilePath.Replace(extension, ".exe"); // 이전 파일 이름 ( 윈도우 파일명 )
+                                string backupfile = currentFilePath.Replace(extension, "_b.exe");  // 새로 만들 파일 이름 ( 윈폼 파일명 )
                                 try
                                 {
                                     // 동일한 이름의 파일이 이미 존재하는지 확인
-                                    if (System.IO.File.Exists(tmpfilenameNew))
+                                    if (System.IO.File.Exists(backupfile))
                                     {
                                         // 기존 파일 삭제
-                                        System.IO.File.Delete(tmpfilenameNew);
+                                        System.IO.File.Delete(backupfile);
                                     }
-                                    System.IO.File.Move(tmpfilenameold, tmpfilenameNew);
+                                    System.IO.File.Move(programfile, backupfile);
                                     Console.WriteLine("파일 이름이 변경되었습니다.");
                                 }
                                 catch (IOException ex)
@@ -684,15 +684,13 @@ namespace WinFormsApp1
                                     Console.WriteLine("파일을 이동하는 중 오류가 발생했습니다: " + ex.Message);
                                 }
                                 // 다운로드된 데이터를 파일로 저장
-                                System.IO.File.WriteAllBytes(tmpfilenameold, upraderoutine);
-                                // 지정한 파일 경로 설정
-                                string loadfile = tmpfilenameold;
+                                System.IO.File.WriteAllBytes(programfile, newfile);
                                 // FileInfo 객체 생성
-                                FileInfo file = new FileInfo(loadfile);
+                                FileInfo file = new FileInfo(programfile);
                                 // 파일 생성 시간 변경
                                 file.CreationTime = DateTime.Now; // 현재 시간으로 변경
                                 // 다운로드된 파일 실행
-                                Process.Start(tmpfilenameold);
+                                Process.Start(programfile);
                                 upgraded = true;
                             }
                             catch (Exception ex)

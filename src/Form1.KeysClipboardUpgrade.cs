@@ -322,9 +322,9 @@ namespace WinFormsApp1
                 stack_undo();
             });
             undoing = true;
-            foreach (var cell in dataNotesGrid1.SelectedCells)
+            foreach (DataGridViewCell cell in dataNotesGrid1.SelectedCells)
             {
-                ((DataGridViewCell)cell).Value = tmpClipboardtxt;
+                cell.Value = tmpClipboardtxt;
             }
             undoing = false;
         }
@@ -405,7 +405,7 @@ namespace WinFormsApp1
                     for (int jj = 0; jj < notesvalues.Count - 1; jj++)
                     {
                         // 이전 상태 값을 데이터 그리드뷰에 적용
-                        dataNotesGrid1.Rows[jj].Cells[clipcols].Value = notesvalues[jj].ToString();
+                        dataNotesGrid1.Rows[jj].Cells[clipcols].Value = notesvalues[jj];
                     }
                 }
             }
@@ -839,9 +839,9 @@ namespace WinFormsApp1
             {
                 if (wavFiles[loopsearch].Count != 0)
                 {
-                    if (Path.GetFullPath(wavFiles[loopsearch][1]).ToString().ToLower().Contains(header.ToLower()))
+                    if (Path.GetFullPath(wavFiles[loopsearch][1]).ToLower().Contains(header.ToLower()))
                     {
-                        string[] pathfactor = Path.GetFullPath(wavFiles[loopsearch][1]).ToString().ToLower().Split('\\', '/');
+                        string[] pathfactor = Path.GetFullPath(wavFiles[loopsearch][1]).ToLower().Split('\\', '/');
                         await preparesemaphore.WaitAsync();
                         this.Invoke(async () =>
                         {

@@ -231,7 +231,7 @@ namespace WinFormsApp1
                         stopwatch.Stop();
                         // lastelapsed keeps the staff-drawing time in whole milliseconds and is
                         // used below to shorten the key flash.
-                        lastelapsed = (int)double.Parse(stopwatch.Elapsed.TotalMilliseconds.ToString());
+                        lastelapsed = (int)stopwatch.Elapsed.TotalMilliseconds;
                         stopwatch.Reset();
                     }
                 }

@@ -109,8 +109,7 @@ namespace WinFormsApp1
                 // The grid's last row is left out of the displayed total, so "n / total" counts
                 // lines up to Rows.Count - 1.
                 int totalrowInt = dataNotesGrid1.Rows.Count - 1;
-                string totalline = (totalrowInt).ToString();
-                int totalrow = (int)dataNotesGrid1.Rows.Count;
+                string totalline = totalrowInt.ToString();
                 dataNotesGrid1.FirstDisplayedScrollingRowIndex = 0;
                 dataNotesGrid1.Rows[0].Selected = true;
 
@@ -300,7 +299,7 @@ namespace WinFormsApp1
 
         private void recBtn_Click(object sender, EventArgs e)
         {
-            if (recBtn.Text.ToString() == "●")
+            if (recBtn.Text == "●")
             {
                 recBtn.Text = "■";
                 PrepareBtn.Enabled = true;
@@ -324,7 +323,7 @@ namespace WinFormsApp1
         {
             this.Invoke((MethodInvoker)(() =>
             {
-                if (recBtn.Text.ToString() != "●")
+                if (recBtn.Text != "●")
                 {
                     return;
                 }
@@ -340,8 +339,6 @@ namespace WinFormsApp1
 
 
 
-                List<string> wavbuffer = new List<string>();
-                wavbuffer.Add(wavindex);
                 string keyinput = wavindex;
                 if (dataSetGrid2.Rows.Count < 1)
                 {
@@ -424,7 +421,6 @@ namespace WinFormsApp1
         private List<string> convertindexing(string[] notetokens)
         {
             List<string> indexes = new List<string>();
-            indexes.Clear();
             int playtime = 0;
             this.Invoke((MethodInvoker)(() =>
             {
@@ -572,7 +568,7 @@ namespace WinFormsApp1
             string[] whitekey = new string[7] { "C", "D", "E", "F", "G", "A", "B" };
             int noteterm = 38;
             string[] blackkey = new string[5] { "Db", "Eb", "Gb", "Ab", "Bb" };
-            float blackhalfterm = (float)12.5;
+            float blackhalfterm = 12.5f;
             #endregion
             int octave = 7;
             int shortindex = 0;
@@ -796,8 +792,6 @@ namespace WinFormsApp1
                 // is ever shown at a time.
                 await terminatepianobutton("setting");
                 Button existbutton = (Button)sender;
-                var exisname = existbutton.Name;
-                var exisktext = existbutton.Text;
                 int onsetxinitleft = existbutton.Left;
                 int onsetyinitlower = existbutton.Bottom;
                 int onsetleft = onsetxinitleft + 7;
@@ -810,7 +804,7 @@ namespace WinFormsApp1
                 string[] whitekey = new string[7] { "C", "D", "E", "F", "G", "A", "B" };
                 int noteterm = 38;
                 string[] blackkey = new string[5] { "Db", "Eb", "Gb", "Ab", "Bb" };
-                float blackhalfterm = (float)12.5;
+                float blackhalfterm = 12.5f;
                 #endregion
                 int octavecnt = 1;
 
@@ -950,12 +944,12 @@ namespace WinFormsApp1
             // are searched.
             foreach (var control in Controls.OfType<Control>().Concat(tabPage3.Controls.OfType<Control>()).Where(c => c.Name.Contains(searchTerm)).ToArray())
             {
-                this.errortxt.AppendText(control.Name.ToString());
+                this.errortxt.AppendText(control.Name);
                 control.Dispose();
             }
             foreach (var control in Controls.OfType<System.Windows.Forms.Label>().Where(c => c.Name.Contains(searchTerm)).ToArray())
             {
-                this.errortxt.AppendText(control.Name.ToString());
+                this.errortxt.AppendText(control.Name);
                 control.Dispose();
             }
 

@@ -48,7 +48,7 @@ namespace WinFormsApp1
                     // Setinstrument is called.
                     this.Invoke((MethodInvoker)async delegate
                     {
-                        header = dataNotesGrid1.Columns[cols].HeaderText.ToString();
+                        header = dataNotesGrid1.Columns[cols].HeaderText;
                         errortxt.AppendText("header : " + header + " \r\n");
                     });
                     // Setinstrument is expected to refill setbuffer for this header before the
@@ -557,7 +557,6 @@ namespace WinFormsApp1
             Random ran = new Random();
             foreach (DataGridViewRow row in dataNotesGrid1.Rows)
             {
-                _ = (DataGridViewRow)row;
                 // A new colour is chosen every slicenotes rows, so each group shares one band.
                 if (rows % slicenotes == 0)
                 {

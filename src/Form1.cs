@@ -343,7 +343,7 @@ namespace WinFormsApp1
                 {
                     // Only the first subfolder whose path contains "piano" is checked. It counts
                     // as ready only with more than 30 files.
-                    if (Path.GetFullPath(dir).ToString().ToLower().Contains("piano"))
+                    if (Path.GetFullPath(dir).ToLower().Contains("piano"))
                     {
                         int pianofilecount = Directory.GetFiles(dir).Count();
                         if (pianofilecount>30)
@@ -618,7 +618,7 @@ namespace WinFormsApp1
             // arithmetic. At 250 BPM the interval is 240, so note value 2 gives 240*4/2 = 480 ms
             // and note value 8 gives 120 ms.
             playtimetxt.Text = (int.Parse(bpmintervaltxt.Text)*4/NotetrackBar1.Value).ToString();
-            noteplaytime = float.Parse(playtimetxt.Text.ToString());
+            noteplaytime = float.Parse(playtimetxt.Text);
         }
 
 
@@ -628,7 +628,7 @@ namespace WinFormsApp1
                 if (volumetxt != null)
                 {
                     // The 0 to 100 trackbar maps to a 0 to 1 volume: 75 becomes 0.75.
-                    volume = float.Parse(VolumetrackBar1.Value.ToString()) / 100;
+                    volume = VolumetrackBar1.Value / 100f;
                     volumetxt.Text = volume.ToString();
                 }
         }      
@@ -643,7 +643,7 @@ namespace WinFormsApp1
                 timer.Dispose();
             }
             timer = new System.Timers.Timer();
-            timer.Interval = TimeSpan.FromMilliseconds(30).TotalMilliseconds;
+            timer.Interval = 30;
             // The beat interval read here replaces the 30 ms set on the line before.
             timer.Interval = int.Parse(bpmintervaltxt.Text);
             timer.Elapsed += Timer_Tick;

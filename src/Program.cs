@@ -25,7 +25,7 @@ namespace WinFormsApp1
             // The interval column is added only once, matched by header text.
             foreach (DataGridViewTextBoxColumn item in grid.Columns)
             {
-                if (item.HeaderText.ToString() == header)
+                if (item.HeaderText == header)
                 {
                     found = true;
                     break;
@@ -161,7 +161,7 @@ namespace WinFormsApp1
                 this.Invoke(new MethodInvoker(() =>
                 {
                     // UI 컨트롤 접근
-                    if ((SelColsTxt).Text != "")
+                    if (SelColsTxt.Text != "")
                     {
                         columnIndex = int.Parse(SelColsTxt.Text);
                     }
@@ -258,10 +258,9 @@ namespace WinFormsApp1
             List<string> noteValues = new List<string>();
 
             // TextBox에서 줄바꿈 문자 제거
-            string vartxt = "\r\n";
             // Line breaks are dropped without adding a separator, so every note in the box must be
             // comma-separated, even across lines.
-            dividedscaletxt = dividedscaletxt.Replace(vartxt, "");
+            dividedscaletxt = dividedscaletxt.Replace("\r\n", "");
 
             // 정규식으로 "xed" 패턴에 해당하는 부분을 찾고 부가적인 ","를 채워줌
             string pattern = @"x(\d+)";
@@ -638,8 +637,8 @@ namespace WinFormsApp1
                 {
                     if (row.Cells[0].Value != null)
                     {
-                        string temp2 = row.Cells[0].Value.ToString() + "=" + row.Cells[1].Value + "=" + row.Cells[2].Value + "_";
-                        this.Invoke(new MethodInvoker(() => { settingtxt.AppendText(temp2); }));
+                        string setline = row.Cells[0].Value.ToString() + "=" + row.Cells[1].Value + "=" + row.Cells[2].Value + "_";
+                        this.Invoke(new MethodInvoker(() => { settingtxt.AppendText(setline); }));
                     }
                 }
                 
@@ -722,8 +721,8 @@ namespace WinFormsApp1
             int nowscalenum;
             float noteintervalnum;
             string Utagvalues;
-            int c = dataNotesGrid1.Rows.Count - 1;
-            string totallines = c.ToString();
+            int totalrow = dataNotesGrid1.Rows.Count - 1;
+            string totallines = totalrow.ToString();
             playbackList.Clear();
 
 

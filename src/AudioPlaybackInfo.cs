@@ -8,7 +8,7 @@ namespace WinFormsApp1
     {
         public float Interval { get; set; }
         public float PlayTime { get; set; }
-        public float Volumes { get; set; }
+        public float Volume { get; set; }
         public WaveOutEvent WaveOut { get; set; }
         public MemoryStream MS { get; set; }
     }

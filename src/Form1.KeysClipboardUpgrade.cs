@@ -115,7 +115,7 @@ namespace WinFormsApp1
             preparesemaphore.Release();
         }
 
-        private void PianoKey_Click2(object sender, EventArgs e)
+        private void PianoKey_Click(object sender, EventArgs e)
         {
             if (PianoMuteCheckBox.Checked)
             {

@@ -46,7 +46,7 @@ namespace WinFormsApp1
             }
 
         
-            // Column 2 of the row for this note, keyed by lower-case name plus sharp plus octave,
+            // Column 2 of the row for this note, keyed by lower-case name plus accidental plus octave,
             // holds a "folder,file" sample pair. If the note is unknown or the cell is blank, it
             // falls back to "0,0" so the parse below always gets two fields.
             int buffernoteindex = setbuffer.IndexOf((noteposition + accidental + octave).ToLower());
@@ -282,14 +282,14 @@ namespace WinFormsApp1
                 {
                     // With this on, moving the mouse over a key acts like clicking it. Unchecking
                     // removes the same handler, so repeated toggles do not stack handlers.
-                    control.MouseEnter += PianoKey_Click2;
+                    control.MouseEnter += PianoKey_Click;
                 }
             }
             else
             {
                 foreach (var control in pianoKeys)
                 {
-                    control.MouseEnter -= PianoKey_Click2;
+                    control.MouseEnter -= PianoKey_Click;
                 }
 
             }

@@ -638,8 +638,8 @@ namespace WinFormsApp1
                     whitebutton.TextAlign = ContentAlignment.BottomCenter;
                     whitebutton.Tag = tempwavindex;
                     whitebutton.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
-                    whitebutton.MouseEnter += new EventHandler(PianoKey_Click2);
-                    whitebutton.Click += new EventHandler(PianoKey_Click2);
+                    whitebutton.MouseEnter += new EventHandler(PianoKey_Click);
+                    whitebutton.Click += new EventHandler(PianoKey_Click);
                     Controls.Add(whitebutton);
 
                     var shortlabel = new Label();
@@ -732,8 +732,8 @@ namespace WinFormsApp1
                     blackbutton.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
 
 
-                    blackbutton.MouseEnter += new EventHandler(PianoKey_Click2);
-                    blackbutton.Click += new EventHandler(PianoKey_Click2);
+                    blackbutton.MouseEnter += new EventHandler(PianoKey_Click);
+                    blackbutton.Click += new EventHandler(PianoKey_Click);
                     Controls.Add(blackbutton);
                     blackbutton.BringToFront();
                     var shortlabel = new Label();
@@ -846,8 +846,8 @@ namespace WinFormsApp1
                         whitebutton.TextAlign = ContentAlignment.BottomCenter;
                         whitebutton.Tag = tempwavindex;
                         whitebutton.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
-                        whitebutton.MouseEnter += new EventHandler(PianoKey_Click2);
-                        whitebutton.Click += new EventHandler(PianoKey_Click2);
+                        whitebutton.MouseEnter += new EventHandler(PianoKey_Click);
+                        whitebutton.Click += new EventHandler(PianoKey_Click);
 
                         tabPage3.Controls.Add(whitebutton);
 
@@ -913,8 +913,8 @@ namespace WinFormsApp1
                         blackbutton.TextAlign = ContentAlignment.BottomCenter;
                         blackbutton.Tag = tempwavindex;
                         blackbutton.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
-                        blackbutton.MouseEnter += new EventHandler(PianoKey_Click2);
-                        blackbutton.Click += new EventHandler(PianoKey_Click2);
+                        blackbutton.MouseEnter += new EventHandler(PianoKey_Click);
+                        blackbutton.Click += new EventHandler(PianoKey_Click);
                         tabPage3.Controls.Add(blackbutton);
 
                         blackbutton.BringToFront();

@@ -825,7 +825,7 @@ namespace WinFormsApp1
                                 // The row interval is attached only to the first note queued from
                                 // the row and then cleared, so the rest of a chord starts with no
                                 // added delay.
-                                playbackList.Add(new AudioPlaybackInfo { Interval = notesintervaltemp, WaveOut = data, MS = memoryStream1, PlayTime = noteintervalnum, Volumes = volume });
+                                playbackList.Add(new AudioPlaybackInfo { Interval = notesintervaltemp, WaveOut = data, MS = memoryStream1, PlayTime = noteintervalnum, Volume = volume });
 
 
                                 notesintervaltemp = 0;
@@ -934,7 +934,7 @@ namespace WinFormsApp1
                                         {
                                             data = PrepareAudio(nowfoldernum, nowscalenum, out memoryStream1);
                                         }
-                                        playbackList.Add(new AudioPlaybackInfo { Interval = notesintervaltemp, WaveOut = data, MS = memoryStream1, PlayTime = noteintervalnum, Volumes = volume });
+                                        playbackList.Add(new AudioPlaybackInfo { Interval = notesintervaltemp, WaveOut = data, MS = memoryStream1, PlayTime = noteintervalnum, Volume = volume });
                                         notesintervaltemp = 0;
                                     }
 
